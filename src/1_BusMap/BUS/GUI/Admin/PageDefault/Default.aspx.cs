@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using Ajax;
+using BusMapProject.BUS.UserPermission;
+
+namespace BusMapProject.BUS.GUI.AdminPackage
+{
+    public partial class DefaultA : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Ajax.Utility.RegisterTypeForAjax(typeof(DefaultA));
+        }
+        
+        [Ajax.AjaxMethod()]
+        public string loadbslist()
+        {
+            return BusMapProject.BUS.BusinessLogic.BusStopBL.loadTable();
+        }
+        [Ajax.AjaxMethod()]
+        public string searchbusstop(String s)
+        {
+            return BusMapProject.BUS.BusinessLogic.BusStopBL.searchByName(s);
+        }
+        [Ajax.AjaxMethod()]
+        public string searchbusroute(String s)
+        {
+            return BusMapProject.BUS.BusinessLogic.BusRouteBL.searchByName(s);
+        }
+        [Ajax.AjaxMethod()]
+        public void addnewbs(String s)
+        {
+            return;
+        }
+        [Ajax.AjaxMethod()]
+        public Array LoadVirtualRoute_BSBegin()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.ToArray();
+        }
+        [Ajax.AjaxMethod()]
+        public static Array LoadVirtualRoute_BSEnd()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSEnd.ToArray();
+        }
+
+        [Ajax.AjaxMethod()]
+        public static Array LoadVirtualRoute_BSEnd_CoorX()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSEnd_CoorX.ToArray();
+        }
+        [Ajax.AjaxMethod()]
+        public static Array LoadVirtualRoute_BSEnd_CoorY()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSEnd_CoorY.ToArray();
+        }
+        [Ajax.AjaxMethod()]
+        public static Array LoadVirtualRoute_BSBegin_CoorX()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin_CoorX.ToArray();
+        }
+        [Ajax.AjaxMethod()]
+        public static Array LoadVirtualRoute_BSBegin_CoorY()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin_CoorY.ToArray();
+        }
+        [Ajax.AjaxMethod()]
+        public static Int32 LoadVirtualRoute_Index()
+        {
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.ToArray().Count();
+        }
+        [Ajax.AjaxMethod()]
+        public static void Delete()
+        {
+            BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
+            AutoMateNavi.DELETE_OLD_RESULT();
+        }
+        [Ajax.AjaxMethod()]
+        public static void Calculate()
+        {
+            BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
+            BusMapProject.BUS.BusinessLogic.UpdateMapBL.NavigateAll();
+        }
+        [Ajax.AjaxMethod()]
+        public static void GetDistanceAndTimeTravel(string strDistance,string strTimeTravel)
+        {
+            BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
+            AutoMateNavi.DELETE_OLD_RESULT();
+            BusMapProject.BUS.BusinessLogic.UpdateMapBL.NavigateAll();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+
+namespace BusMapProject.BUS.BusinessLogic
+{
+    class login
+    {
+       public static string username="";
+        public static bool CheckAuthorize()
+        {
+            if (username.Length == 0)
+                return false;
+            return true;
+        }
+        public static bool Login(string Username, string pass)
+        {
+            if (Username.Equals("user") && pass.Equals("user"))
+            {
+                username = Username;
+                return true;
+            }
+            return false;
+        }
+        public void Logout()
+        {
+            username = "";
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using BusMapProject.BUS.DataAccess;
+using BusMapProject.BUS.GUI.Admin;
+using BusMapProject.BUS.BusinessLogic;
+
+
+namespace BusMapProject.BUS.GUI.AdminPackage
+{
+    public partial class WC_BusRouteViewListUI : System.Web.UI.UserControl
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            Ajax.Utility.RegisterTypeForAjax(typeof(WC_BusRouteViewListUI));
+        }
+
+        [Ajax.AjaxMethod()]
+        public void UpdateBusRouteStatus(int id, int iStatus)
+        {
+            BusRouteBL.changeStatus(id, iStatus);
+        }
+
+        [Ajax.AjaxMethod()]
+        public void load(int n)
+        {
+            BusRouteBL.loadDetailRoute(n);
+        }
+    }
+}

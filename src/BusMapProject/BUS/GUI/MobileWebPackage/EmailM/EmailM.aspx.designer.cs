@@ -1,0 +1,8 @@
+namespace BusMapProject.BUS.GUI.MobileWebPackage
+{
+    public partial class EmailM
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm Form1;
+        protected global::System.Web.UI.ScriptManager ScriptManager1;
+    }
+}
