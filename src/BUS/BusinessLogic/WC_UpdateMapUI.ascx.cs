@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 using BusMapProject.BUS.DataTransferObject;
 using BusMapProject.BUS.BusinessLogic;
 using BusMapProject.BUS.DataAccess;
-namespace BusMapProject.BUS.GUI
+namespace BusMapProject.BUS.GUI.AdminPackage
 {
     public class WC_UpdateMapUI : System.Web.UI.UserControl
     {

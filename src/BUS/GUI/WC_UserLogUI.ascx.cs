@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-namespace BusMapProject.BUS.GUI
+namespace BusMapProject.BUS.GUI.AdminPackage
 {
     public class WC_UserLogUI : System.Web.UI.UserControl
     {

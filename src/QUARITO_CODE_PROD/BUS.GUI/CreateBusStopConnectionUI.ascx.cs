@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using BusMapProject.BUS.BusinessLogic;
 using BusMapProject.BUS.DataTransferObject;
 
-namespace BusMapProject.BUS.GUI
+namespace BusMapProject.BUS.GUI.AdminPackage
 {
     public partial class WC_CreateBusStopConnectionUI : System.Web.UI.UserControl
     {
         protected void Page_Load(object sender, EventArgs e)
         {
             string result = "";
-            Ajax.Utility.RegisterTypeForAjax(typeof(BusMapProject.BUS.GUI.WC_CreateBusStopConnectionUI));
+            Ajax.Utility.RegisterTypeForAjax(typeof(BusMapProject.BUS.GUI.AdminPackage.WC_CreateBusStopConnectionUI));
 
             FindBusPathBL.LoadAllBusStopBL(ref result);
         }

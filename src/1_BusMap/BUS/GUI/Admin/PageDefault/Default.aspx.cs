@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Ajax;
-using BusMapProject.BUS.UserPermission;
 
 namespace BusMapProject.BUS.GUI.AdminPackage
 {

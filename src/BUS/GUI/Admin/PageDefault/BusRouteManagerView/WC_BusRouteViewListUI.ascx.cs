@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BusMapProject.BUS.DataAccess;
-using BusMapProject.BUS.GUI.Admin;
 using BusMapProject.BUS.BusinessLogic;
 
 
