@@ -49,8 +49,6 @@ namespace BusMapProject.BUS.BusinessLogic
             //send EMAIL
             SmtpClient host = new SmtpClient();
             //setting....
-            host.Host = "smtp.gmail.com";
-            host.Port = 587;
             host.EnableSsl = true;
             host.DeliveryMethod = SmtpDeliveryMethod.Network;
             host.Credentials = new NetworkCredential(Info.fromAddress, Info.fromPassword);

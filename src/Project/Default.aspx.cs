@@ -223,7 +223,7 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         [Ajax.AjaxMethod()]
         public string BusRoute_SoChuyen()
         {
-            return BusRouteBL._BusRoute.SoTuyen;
+            return BusRouteBL._BusRoute.SoChuyen;
         }
         [Ajax.AjaxMethod()]
         public string BusRoute_ThoiGianChuyen()

@@ -31,6 +31,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             UpdateMapBL.iCount = 0;
 
             DataTable dtShortestPath = FindBusPathBL.loadBusStopListBL();
+            foreach (DataRow dr in dtShortestPath.Rows)
+            {
+                UpdateMapBL.UpdateVirtualRouteBL(ref strMessageLog, dr);
+            }
         }
     }
 }

@@ -191,10 +191,6 @@ namespace BusMapProject.BUS.DataTransferObject
 				    {
 					    return "0";
 				    }
-				    else
-				    {
-					    routeid.Add(p);
-				    }
 			    }
 		    }
 		    change = countchanges;

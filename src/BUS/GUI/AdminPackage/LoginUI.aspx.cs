@@ -14,6 +14,8 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         protected void Page_Load(object sender, EventArgs e)
         {
             Utility.RegisterTypeForAjax(typeof(LoginUI));
+            if (!IsPostBack) new login().Logout();
+            else if (login.Login(Request.Form["username"], Request.Form["password"])) Response.Redirect("DefaultA.aspx");
         }
         [AjaxMethod()]
         public string vv()

@@ -70,7 +70,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         [AjaxMethod()]
         public string LoadStatus()
         {
-            return BusRouteBL._BusRoute.bStatus.ToString();
+            return BusRouteBL.routedetail.bStatus.ToString();
         }
 
         [AjaxMethod()]

@@ -82,10 +82,11 @@ namespace BusMapProject.BUS.BusinessLogic
             if (node.Equals(lnode))
             {
                 SetResult(result, fnode, res);
+                return;
             }
             foreach (BUSLineDTO l in line)
             {
-                if (l.sourceNode.Equals(node))
+                if (l.sourceNode.Equals(node) && !result.Exists(r => r.sourceNode.Equals(l.targetNode)))
                 {
                     result.Add(l);
 

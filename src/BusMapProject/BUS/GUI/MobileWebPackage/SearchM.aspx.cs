@@ -70,7 +70,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
         [AjaxMethod]
         public string BusRoute_SoChuyen()
         {
-            return BusRouteBL._BusRoute.SoTuyen;
+            return BusRouteBL._BusRoute.SoChuyen;
         }
 
         [AjaxMethod]

@@ -253,6 +253,7 @@ namespace BusMapProject.BUS.BusinessLogic
             }
 
             dataAccess.InsertRoute(input);
+            busroutelist = loadRouteList();
             return "Thêm tuyến xe mới thành công";
         }
         public static int updateRoute(BusRouteDTO route)

@@ -8,6 +8,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            if (!BusMapProject.BUS.BusinessLogic.login.CheckAuthorize()) Response.Redirect("LoginUI.aspx");
             Ajax.Utility.RegisterTypeForAjax(typeof(DefaultA));
         }
         
@@ -82,9 +83,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         [Ajax.AjaxMethod()]
         public static void GetDistanceAndTimeTravel(string strDistance,string strTimeTravel)
         {
-            BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
-            AutoMateNavi.DELETE_OLD_RESULT();
-            BusMapProject.BUS.BusinessLogic.UpdateMapBL.NavigateAll();
+            BusMapProject.BUS.BusinessLogic.UpdateMapBL.CreateWalkingRouteBL(strDistance, strTimeTravel);
         }
     }
 }

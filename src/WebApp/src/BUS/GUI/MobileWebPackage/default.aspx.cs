@@ -21,9 +21,9 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             FindBusPathBL.LoadAllBusStopBL(ref strBusStopMessageLog);
         }
 
-        public static HttpCookie ck = new HttpCookie("imgURL");
-        public static HttpCookie ckduongdi = new HttpCookie("duongdi");
-        public static HttpCookie cktieude = new HttpCookie("tieude");
+        public static HttpCookie ck = PCWebPackage.DefaultU.ck;
+        public static HttpCookie ckduongdi = PCWebPackage.DefaultU.ckduongdi;
+        public static HttpCookie cktieude = PCWebPackage.DefaultU.cktieude;
         [Ajax.AjaxMethod()]
         public void saveUserInfo(string strFacebookID)
         {
