@@ -11,6 +11,7 @@ namespace BusMapProject.BUS.BusinessLogic
             DataAccessDA da = new DataAccessDA();
             if (da.UpdateLine(input))
             {
+                BusRouteBL.linelist = BusRouteBL.loadLineall();
                 return "Chỉnh sửa liên kết thành công";
             }
             else

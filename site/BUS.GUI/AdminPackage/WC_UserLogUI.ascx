@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="BusMapProject.BUS.GUI.AdminPackage.WC_UserLogUI" %>
