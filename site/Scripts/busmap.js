@@ -33,6 +33,8 @@ function showWay(page, type, begin, end) {
         [val(page.LoadBusStopByBS_Begin_End_ID()), val(page.LoadBusStopByBS_Begin_End_Name()),
          val(page.LoadBusStopByBS_Begin_End_CoorX()), val(page.LoadBusStopByBS_Begin_End_CoorY()),
          val(page.LoadBusStopByBS_Begin_End_RouteList()), val(page.LoadBusStopByBS_Begin_End_Number())]);
+    $('waypoints').innerHTML = '';
+    if (val(page.LoadBusStopByBS_Begin_End_Index()) == 0) return; // no way: no path to show
     val(page.LoadBusPathByBusStop(type, begin, end));
     $('waypoints').innerHTML = 'Số điểm: ' + val(page.loadPoint_Index()) + table(['X', 'Y', 'Loại tuyến'],
         [val(page.loadPoint_CoorX()), val(page.loadPoint_CoorY()), val(page.loadPoint_RouteType())]);

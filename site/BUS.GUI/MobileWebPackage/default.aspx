@@ -11,7 +11,7 @@
 Từ <select id="begin"></select><br />đến <select id="end"></select><br />
 <select id="type"><option value="0">Đường đi ngắn nhất</option><option value="1">Ít trạm nhất</option><option value="2">Ít đổi tuyến nhất</option></select><br />
 <button type="button" id="find" onclick="location.href = 'ResultM.aspx?type=' + $('type').value + '&begin=' + $('begin').value + '&end=' + $('end').value">Tìm</button>
-<button type="button" id="share" onclick="$('directions').innerHTML = val(DefaultM.LoadBusStopByBS_Begin_End($('type').value, $('begin').value, $('end').value)); share(DefaultM, $('begin').value + ' - ' + $('end').value, 'CaptureM.aspx')">Chia sẻ</button>
+<button type="button" id="sharebutton" onclick="$('directions').innerHTML = val(DefaultM.LoadBusStopByBS_Begin_End($('type').value, $('begin').value, $('end').value)); share(DefaultM, $('begin').value + ' - ' + $('end').value, 'CaptureM.aspx')">Chia sẻ</button>
 <div id="directions" style="display:none"></div>
 <p><a href="SearchM.aspx">Tuyến xe</a> | <a href="ContactM.aspx">Liên hệ</a></p>
 <h2>Gửi thư</h2>

@@ -14,7 +14,7 @@
 Từ <select id="begin"></select> đến <select id="end"></select>
 <select id="type"><option value="0">Đường đi ngắn nhất</option><option value="1">Ít trạm nhất</option><option value="2">Ít đổi tuyến nhất</option></select>
 <button type="button" id="find" onclick="showWay(DefaultU, $('type').value, $('begin').value, $('end').value)">Tìm</button>
-<button type="button" id="share" onclick="share(DefaultU, $('begin').value + ' - ' + $('end').value, 'Default.aspx?view=capture#capture')">Chia sẻ</button>
+<button type="button" id="sharebutton" onclick="share(DefaultU, $('begin').value + ' - ' + $('end').value, 'Default.aspx?view=capture#sharedpicture')">Chia sẻ</button>
 <div id="directions"></div><div id="waystops"></div><div id="waypoints"></div>
 
 <h2>Tìm trạm theo tên</h2>
@@ -28,7 +28,7 @@ Từ <select id="begin"></select> đến <select id="end"></select>
 <h2>Tất cả trạm xe (<span id="stopcount"></span>)</h2>
 <div id="stops"></div>
 
-<h2 id="capture">Hình chia sẻ</h2>
+<h2 id="sharedpicture">Hình chia sẻ</h2>
 <uc:Capture ID="tabcapture" runat="server" />
 
 <h2>Liên hệ</h2>

@@ -355,12 +355,13 @@ namespace BusMapProject.BUS.DataAccess
                     {
                         if (turn.Count == 1)
                         {
-                            listresult.Add(it.targetNode.ToString());
                             listresult.Add(it.sourceNode.ToString());
+                            listresult.Add(it.targetNode.ToString());
                             break;
                         }
                         if (i == turn.Count - 1)
                         {
+                            listresult.Add(it.sourceNode.ToString());
                             listresult.Add(it.targetNode.ToString());
                         }
                         else
@@ -374,12 +375,13 @@ namespace BusMapProject.BUS.DataAccess
                     {
                         if (turn2.Count == 1)
                         {
-                            listresult.Add(it.targetNode.ToString());
                             listresult.Add(it.sourceNode.ToString());
+                            listresult.Add(it.targetNode.ToString());
                             break;
                         }
                         if (i == turn2.Count - 1)
                         {
+                            listresult.Add(it.sourceNode.ToString());
                             listresult.Add(it.targetNode.ToString());
                         }
                         else

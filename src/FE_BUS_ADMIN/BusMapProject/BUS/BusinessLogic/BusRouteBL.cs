@@ -35,8 +35,8 @@ namespace BusMapProject.BUS.BusinessLogic
                     busRouteTemp.GhiChu = dtbResult.Rows[0][14].ToString();
                     busRouteTemp.LoaiXe = dtbResult.Rows[0][9].ToString();
                     busRouteTemp.ThoiGianHoatDong = dtbResult.Rows[0][10].ToString();
-                    busRouteTemp.GianCach = dtbResult.Rows[0][13].ToString();
-                    busRouteTemp.ThoiGianChuyen = dtbResult.Rows[0][8].ToString();
+                    busRouteTemp.GianCach = dtbResult.Rows[0][8].ToString();
+                    busRouteTemp.ThoiGianChuyen = dtbResult.Rows[0][13].ToString();
                     busRouteTemp.SoChuyen = dtbResult.Rows[0][6].ToString();
                     busRouteTemp.CuLy = dtbResult.Rows[0][5].ToString();
                     busRouteTemp.LoaiHinhHoatDong = dtbResult.Rows[0][4].ToString();
