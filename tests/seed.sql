@@ -2,7 +2,7 @@
 -- but for S12/S13 and S22/S23, each pair the end of one bus route and the start of another.
 -- S01..S05: route 10 runs S01-S02-S03-S04 both ways, route 20 S01-S05-S03, route 30 S05-S04; from S01 to S04 the
 -- shortest way is 20 then 10 (2200), the one with fewest stops 20 then 30 (3600), the one without a change 10 (3000).
--- S06 stands alone.
+-- S06 stands alone. A route's TIMING is its interval (giãn cách), DELAY_TIME its trip time (thời gian chuyến).
 INSERT INTO bus_stop (bs_id, bs_name, coordinate_x, coordinate_y) VALUES
     ('S01', 'Bến Thành', 10.76, 106.66), ('S02', 'Chợ Lớn', 10.77, 106.66), ('S03', 'Nhà Thờ Đức Bà', 10.78, 106.66),
     ('S04', 'Thảo Cầm Viên', 10.79, 106.66), ('S05', 'Công viên Tao Đàn', 10.775, 106.675), ('S06', 'Bến Bạch Đằng', 10.76, 106.7),
@@ -23,8 +23,8 @@ INSERT INTO line_point (line_id, point_coordinate_x, point_coordinate_y, point_o
 SELECT l.line_id, (a.coordinate_x + b.coordinate_x) / 2, (a.coordinate_y + b.coordinate_y) / 2, 1
 FROM line l JOIN bus_stop a ON a.bs_id = l.bs_started JOIN bus_stop b ON b.bs_id = l.bs_end;
 
-INSERT INTO bus_route (br_id, route_type_id, route_number, br_name, operation_type, lenghth, quantity, br_status, timing,
-                       vehicle_type, operation_time, departure_route, return_route, delay_time, note) VALUES
+INSERT INTO bus_route (br_id, route_type_id, route_number, br_name, operation_type, lenghth, quantity, br_status, delay_time,
+                       vehicle_type, operation_time, departure_route, return_route, timing, note) VALUES
     (1, 1, 10, 'Bến Thành - Thảo Cầm Viên', 'Phổ thông', '3 km', '120 chuyến/ngày', true, '20 phút', 'Xe 40 chỗ',
         '05:00 - 20:00', 'Bến Thành - Chợ Lớn - Nhà Thờ - Thảo Cầm Viên', 'Thảo Cầm Viên - Nhà Thờ - Chợ Lớn - Bến Thành', '10 phút', 'Công ty A'),
     (2, 1, 20, 'Bến Thành - Nhà Thờ Đức Bà', 'Phổ thông', '1,2 km', '80 chuyến/ngày', true, '10 phút', 'Xe 30 chỗ',
