@@ -157,20 +157,16 @@ RETURNS TABLE (route int) LANGUAGE sql AS $$
     ORDER BY d.br_id $$;
 
 CREATE OR REPLACE FUNCTION sp_insertroutewithbustype(route_type_id int, route_number int, br_status boolean,
-    br_name text DEFAULT NULL, lenghth text DEFAULT NULL, operation_type text DEFAULT NULL, quantity text DEFAULT NULL,
-    timing text DEFAULT NULL, vehicle_type text DEFAULT NULL, operation_time text DEFAULT NULL,
-    departure_route text DEFAULT NULL, return_route text DEFAULT NULL, delay_time text DEFAULT NULL,
-    note text DEFAULT NULL)
+    br_name text, lenghth text, operation_type text, quantity text, timing text, vehicle_type text, operation_time text,
+    departure_route text, return_route text, delay_time text, note text)
 RETURNS void LANGUAGE sql AS $$
     INSERT INTO bus_route (route_type_id, route_number, br_status, br_name, lenghth, operation_type, quantity, timing,
                            vehicle_type, operation_time, departure_route, return_route, delay_time, note)
     VALUES ($1, $2, $3, $4, $5, $6, $7, $8, $9, $10, $11, $12, $13, $14) $$;
 
 CREATE OR REPLACE FUNCTION sp_updatebusroutebyid(br_id int, route_number int, br_status boolean,
-    br_name text DEFAULT NULL, lenghth text DEFAULT NULL, operation_type text DEFAULT NULL, quantity text DEFAULT NULL,
-    timing text DEFAULT NULL, vehicle_type text DEFAULT NULL, operation_time text DEFAULT NULL,
-    departure_route text DEFAULT NULL, return_route text DEFAULT NULL, delay_time text DEFAULT NULL,
-    note text DEFAULT NULL)
+    br_name text, lenghth text, operation_type text, quantity text, timing text, vehicle_type text, operation_time text,
+    departure_route text, return_route text, delay_time text, note text)
 RETURNS void LANGUAGE sql AS $$
     UPDATE bus_route SET route_number = $2, br_status = $3, br_name = $4, lenghth = $5, operation_type = $6,
            quantity = $7, timing = $8, vehicle_type = $9, operation_time = $10, departure_route = $11,
