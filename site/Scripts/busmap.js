@@ -40,6 +40,14 @@ function showWay(page, type, begin, end) {
         [val(page.loadPoint_CoorX()), val(page.loadPoint_CoorY()), val(page.loadPoint_RouteType())]);
 }
 
+// One route's details, from a page class that has the BusRoute_ methods.
+function showRouteDetail(page, id) {
+    val(page.loadBusRouteByRouteID(id));
+    var fields = ['SoTuyen', 'TenTuyen', 'LoaiHinhHoatDong', 'CuLy', 'SoChuyen', 'ThoiGianChuyen', 'GianCach',
+        'ThoiGianHoatDong', 'LoaiXe', 'GhiChu', 'LuotDi', 'LuotVe'];
+    $('routedetail').innerHTML = table(['Thông tin', 'Giá trị'], [fields, fields.map(function (f) { return val(page['BusRoute_' + f]()); })]);
+}
+
 // Shares the way shown: the user's id from Facebook's sign-in, the user log, then the map picture with the directions.
 function share(page, title, next) {
     FB.login(function (response) {

@@ -7,19 +7,13 @@
 <script src="/Scripts/busmap.js"></script>
 <h1>Tuyến xe</h1>
 <div id="message"></div>
-<select id="route"></select> <button type="button" id="showroute" onclick="showRoute($('route').value)">Xem</button>
+<select id="route"></select> <button type="button" id="showroute" onclick="showRouteDetail(SearchM, $('route').value)">Xem</button>
 <div id="routedetail"></div>
 <p><a href="default.aspx">Tìm đường đi</a></p>
 </form>
 <script>
 val(SearchM.loadAllBusRoute());
 options($('route'), val(SearchM.loadAllBusRoute_RouteID()), val(SearchM.loadAllBusRoute_RouteName()));
-function showRoute(id) {
-    val(SearchM.loadBusRouteByRouteID(id));
-    var fields = ['SoTuyen', 'TenTuyen', 'LoaiHinhHoatDong', 'CuLy', 'SoChuyen', 'ThoiGianChuyen', 'GianCach',
-        'ThoiGianHoatDong', 'LoaiXe', 'GhiChu', 'LuotDi', 'LuotVe'];
-    $('routedetail').innerHTML = table(['Thông tin', 'Giá trị'], [fields, fields.map(function (f) { return val(SearchM['BusRoute_' + f]()); })]);
-}
 </script>
 </body>
 </html>

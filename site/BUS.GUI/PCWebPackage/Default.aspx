@@ -54,10 +54,7 @@ function findStop() {
 }
 
 function showRoute(id) {
-    val(DefaultU.loadBusRouteByRouteID(id));
-    var fields = ['SoTuyen', 'TenTuyen', 'LoaiHinhHoatDong', 'CuLy', 'SoChuyen', 'ThoiGianChuyen', 'GianCach',
-        'ThoiGianHoatDong', 'LoaiXe', 'GhiChu', 'LuotDi', 'LuotVe'];
-    $('routedetail').innerHTML = table(['Thông tin', 'Giá trị'], [fields, fields.map(function (f) { return val(DefaultU['BusRoute_' + f]()); })]);
+    showRouteDetail(DefaultU, id);
     $('routestops').innerHTML = (val(DefaultU.loadBusStop_ByRouteID(id)) || '') + table(['ID', 'Trạm', 'X', 'Y'],
         [val(DefaultU.loadBusStopByRoute_ID()), val(DefaultU.loadBusStopByRoute_Name()),
          val(DefaultU.loadBusStopByRouteID_CoorX()), val(DefaultU.loadBusStopByRouteID_CoorY())]);
