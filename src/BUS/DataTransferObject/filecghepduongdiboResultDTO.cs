@@ -204,7 +204,7 @@ namespace BusMapProject.BUS.DataTransferObject
 		    String link = " ";
 		    foreach(int l1 in line[0].nRoute)
 		    {
-			    foreach(int l2 in line[1].nRoute)
+			    foreach(int l2 in line[Math.Min(1, line.Count - 1)].nRoute) // a one-line result: the routes of that line
 			    {
 				    if(l1 == l2)
 				    {
@@ -234,6 +234,7 @@ namespace BusMapProject.BUS.DataTransferObject
 				    if(connect == 0)
 				    {
 					    interroute.RemoveAt(j);
+					    j--;
 				    }
 			    }
 			    if(interroute.Count == 0)

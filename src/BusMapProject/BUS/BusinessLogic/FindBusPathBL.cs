@@ -56,7 +56,7 @@ namespace BusMapProject.BUS.BusinessLogic
                         DataTable dtbBSBegin = BusStopDA.LoadBusStopCoordinateDA(ref strMessageLog, strBusStopID_Begin); //tram dau
                         DataTable dtbBSEnd = BusStopDA.LoadBusStopCoordinateDA(ref strMessageLog, strBusStopID_End); // trạm cuối
 
-                        if (dtbBSBegin.Rows.Count > 0 && dtbBSEnd.Rows.Count > 0)
+                        if (dtbBSBegin != null && dtbBSEnd != null && dtbBSBegin.Rows.Count > 0 && dtbBSEnd.Rows.Count > 0)
                         {
                             arrPointList_CoorX.Add(dtbBSBegin.Rows[0][0].ToString());
                             arrPointList_CoorY.Add(dtbBSBegin.Rows[0][1].ToString());
@@ -491,6 +491,7 @@ namespace BusMapProject.BUS.BusinessLogic
             DataTable dtbBusRoute;
 
             DataTable dtbBusStopList = BusStopDA.ViewBusStopDetailByNameDA(ref strMessageLog, strAddress);
+            if (dtbBusStopList == null) return arrBusStopByRouteList;
             foreach (DataRow row in dtbBusStopList.Rows)
             {
                 dtbBusRoute = BusStopDA.ViewListRoute_ByBusStop(ref strMessageLog, row[0].ToString());

@@ -34,8 +34,9 @@ namespace BusMapProject.BUS.DataAccess
             adapter.Fill(dt);
             BusRouteDTO br = new BusRouteDTO();
             br.nRouteID = Int32.Parse(dt.Rows[0][0].ToString());
-            br.strName = dt.Rows[0][1].ToString();
-            br.nRoutenumber = Int32.Parse(dt.Rows[0][3].ToString());
+            br.strName = dt.Rows[0][3].ToString();
+            br.nRoutenumber = Int32.Parse(dt.Rows[0][2].ToString());
+            conn.Close();
             return br;
         }
         public List<BusRouteDTO> LoadAllBusRoute()
@@ -628,7 +629,7 @@ namespace BusMapProject.BUS.DataAccess
             command = new SqlCommand("SP_UPDATEBUSSTOPSTATUS", conn);
             command.CommandType = CommandType.StoredProcedure;
             command.Parameters.Add("@BS_ID", SqlDbType.NVarChar).Value = bs.BusStopID;
-            command.Parameters.Add("@BS_STATUS", SqlDbType.Int).Value = bs.BusStopStatus;
+            command.Parameters.Add("@BS_STATUS", SqlDbType.Int).Value = status;
             conn.Open();
             command.ExecuteNonQuery();
             conn.Close();
