@@ -14,9 +14,9 @@ namespace BusMapProject.BUS.BusinessLogic
         #region Support Contact
         static private string fromAddress = "contact.sender@mailer.example";
         static private string subject = "Liên hệ";
-        const string fromPassword = "<MAIL_PASSWORD>";
+        static private string fromPassword = ((System.Net.Configuration.SmtpSection)System.Configuration.ConfigurationManager.GetSection("system.net/mailSettings/smtp")).Network.Password;
         
-        public static void Send_Mail(string strSendFrom, string strSendTo, string strName, string strComment)
+        public static bool Send_Mail(string strSendFrom, string strSendTo, string strName, string strComment)
         {
             //create the mail sending thread
             Thread SendMail = new Thread(new ParameterizedThreadStart(MailThread));
@@ -27,11 +27,13 @@ namespace BusMapProject.BUS.BusinessLogic
             sendInfo.fromAddress = fromAddress;
             sendInfo.fromPassword = fromPassword;
             sendInfo.Subject = subject;
-            sendInfo.sendTo = strSendTo;
+            sendInfo.sendTo = fromAddress; // a visitor writes to the site's own contact address, never to one of their choosing
             sendInfo.sendFrom = strSendFrom;
             sendInfo.Name = strName;
-            //start the new thread.
+            //start the new thread, and answer whether the message was sent.
             SendMail.Start(sendInfo);
+            SendMail.Join();
+            return sendInfo.Sent;
         }
         //thread function.
         static void MailThread(Object obj)
@@ -58,6 +60,7 @@ namespace BusMapProject.BUS.BusinessLogic
             try
             {
                 host.Send(fromAddress, receive, subject, emailMsg);
+                Info.Sent = true;
             }
             catch
             {
@@ -88,5 +91,6 @@ namespace BusMapProject.BUS.BusinessLogic
         public string Comment { get; set; }
         public string sendTo { get; set; }
         public string Name { get; set; }
+        public bool Sent { get; set; }
     }
 }

@@ -51,5 +51,20 @@ public class ShareMailTests
         Assert.Equal(pages.Length, received.Length);
         foreach (var (type, _) in pages)
             Assert.Contains(received, m => m.Contains("From: Nguyễn Văn An\nEmail: an@example.vn\nQuestion: \n" + type + " " + mark));
+
+        // with the mail server down the page is told that nothing was sent; the server is started again as start.sh does
+        var pid = Folder(".run/smtp.pid");
+        using (var smtp = System.Diagnostics.Process.GetProcessById(int.Parse(File.ReadAllText(pid)))) { smtp.Kill(); smtp.WaitForExit(); }
+        try
+        {
+            Assert.False(Call("MobileWebPackage.EmailM", "SendingMail", "an@example.vn", "contact.sender@mailer.example", "Nguyễn Văn An", mark).GetBoolean());
+        }
+        finally
+        {
+            var run = Folder(".run");
+            File.WriteAllText(pid, System.Diagnostics.Process.Start("dotnet", $"{run}/smtp/Smtp.dll 2525 {run}/mail {run}/certs/cert.pem {run}/certs/key.pem").Id.ToString());
+            for (var (up, i) = (false, 0); !up && i < 100; i++, Thread.Sleep(200))
+                try { new System.Net.Sockets.TcpClient("127.0.0.1", 2525).Dispose(); up = true; } catch (System.Net.Sockets.SocketException) { }
+        }
     }
 }

@@ -61,5 +61,5 @@ function share(page, title, next) {
 // Writes to the site by e-mail.
 function sendMail(page) {
     var sent = val(page.SendingMail($('mailfrom').value, 'contact.sender@mailer.example', $('mailname').value, $('mailtext').value));
-    $('mailresult').innerHTML = sent ? 'Đã gửi.' : '';
+    $('mailresult').innerHTML = sent ? 'Đã gửi.' : 'Không gửi được.';
 }

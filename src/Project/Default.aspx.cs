@@ -308,8 +308,7 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         [Ajax.AjaxMethod()]
         public Boolean SendingMail(string strSendFrom, string strSendTo, string strSubject, string strContent)
         {
-            UserInfoBL.Send_Mail(strSendFrom, strSendTo, strSubject, strContent);
-            return true;
+            return UserInfoBL.Send_Mail(strSendFrom, strSendTo, strSubject, strContent);
         }
     }
 }
