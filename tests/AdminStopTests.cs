@@ -96,6 +96,7 @@ public class AdminStopTests
             return WebUtility.HtmlDecode(PostBack("/BUS.GUI/AdminPackage/DefaultA.aspx?viewtype=stopcreate", form).Content.ReadAsStringAsync().Result);
         }
         Assert.Contains("Vui lòng chọn file 2", Upload("stops.csv", "text/csv"));
+        Assert.Contains("Vui lòng chọn file 2", Upload("stops.csv", "application/vnd.ms-excel"));
         Assert.Contains("Vui lòng chọn file 1", Upload(null, "text/csv"));
 
         Assert.Contains("Lỗi: File excel không hợp lệ", WebUtility.HtmlDecode(AdminView("stopimport")));

@@ -31,15 +31,20 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         public void TakePicture(string strFacebookID,string strURL, string sDuongDi, string sTieuDe)
         {
             string path = strURL;
-            using (System.IO.StreamWriter file
-    = new System.IO.StreamWriter(@"D:\important.txt"))
+            try
             {
-                file.WriteLine(path);
-                file.WriteLine(sDuongDi);
+                using (System.IO.StreamWriter file
+        = new System.IO.StreamWriter(@"D:\important.txt"))
+                {
+                    file.WriteLine(path);
+                    file.WriteLine(sDuongDi);
+                }
             }
+            catch (Exception) { } // the note is no part of the sharing: a missing drive or a busy file must not stop it
             
             string pathSave = "fb-pics-shared/";
-            string fileName = strFacebookID + DateTime.Now.ToBinary() + ".png";
+            string fileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
+            if (!path.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             
             WebClient client = new WebClient();
             client.DownloadFile(path, Server.MapPath("~/fb-pics-shared/") + fileName);

@@ -92,7 +92,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
                 {
                     try
                     {
-                        if (File1.PostedFile.ContentType == excel1 || File1.PostedFile.ContentType == excel2)
+                        if ((File1.PostedFile.ContentType == excel1 || File1.PostedFile.ContentType == excel2) && (Path.GetExtension(File1.PostedFile.FileName).ToLower() == ".xls" || Path.GetExtension(File1.PostedFile.FileName).ToLower() == ".xlsx"))
                         {
                             string path = Server.MapPath("~/temp/" + Path.GetFileName(File1.PostedFile.FileName));
                             File1.PostedFile.SaveAs(path);

@@ -34,10 +34,14 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             {
                 bImportSuccessful = false;
                 s = ex.Message;
-                using (StreamWriter outfile = new StreamWriter(@"D:\aaa.txt", true))
+                try
                 {
-                    outfile.WriteLine("1");
+                    using (StreamWriter outfile = new StreamWriter(@"D:\aaa.txt", true))
+                    {
+                        outfile.WriteLine("1");
+                    }
                 }
+                catch (Exception) { } // the note is no part of the import: a missing drive or no right to write there must not stop it
             }
             if (ds.Tables.Count > 0)
             {
@@ -61,20 +65,28 @@ namespace BusMapProject.BUS.GUI.AdminPackage
                     {
                         lb1.Text = "Lỗi: Nội dung file excel không đúng với mẫu import";
                         bImportSuccessful = false;
-                        using (StreamWriter outfile = new StreamWriter(@"D:\aaa.txt", true))
+                        try
                         {
-                            outfile.WriteLine("3");
+                            using (StreamWriter outfile = new StreamWriter(@"D:\aaa.txt", true))
+                            {
+                                outfile.WriteLine("3");
+                            }
                         }
+                        catch (Exception) { }
                     }
                 }
                 else
                 {
                     lb1.Text = s + "\n" + "Bạn nên sử dụng file xls để import !";
                     bImportSuccessful = false;
-                    using (StreamWriter outfile = new StreamWriter(@"D:\aaa.txt", true))
+                    try
                     {
-                        outfile.WriteLine("2");
+                        using (StreamWriter outfile = new StreamWriter(@"D:\aaa.txt", true))
+                        {
+                            outfile.WriteLine("2");
+                        }
                     }
+                    catch (Exception) { }
                 }
                 if (File.Exists(path))
                 {

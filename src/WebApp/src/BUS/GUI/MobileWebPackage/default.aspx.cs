@@ -35,7 +35,8 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
         {
             string strRemoteFileUrl = strURL;
             string strLocalDirectory = "fb-pics-shared/";
-            string strLocalFileName = strFacebookID + DateTime.Now.ToBinary() + ".png";
+            string strLocalFileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
+            if (!strRemoteFileUrl.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             System.Net.WebClient wc = new System.Net.WebClient();
             wc.DownloadFile(strRemoteFileUrl, Server.MapPath("~/fb-pics-shared/") + strLocalFileName);
 
