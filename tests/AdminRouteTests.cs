@@ -85,6 +85,7 @@ public class AdminRouteTests
 
         AdminView("routedetailed");
         Call(RouteList, "load", int.Parse(id));
+        AsAnotherVisitor(() => { AdminView("routedetailed"); Call(RouteList, "load", 1); });
         Assert.Equal("True", Text(Detail, "LoadStatus"));
         Assert.Contains("11.705", List(Detail, "LoadX", 1));
         Assert.Contains("11.715", List(Detail, "LoadX", 1));

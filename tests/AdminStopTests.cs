@@ -46,6 +46,7 @@ public class AdminStopTests
 
         AdminView("stopdetailed");
         Call(ViewList, "load", first);
+        AsAnotherVisitor(() => { AdminView("stopdetailed"); Call(ViewList, "load", "S01"); });
         Assert.Equal(new[] { first, "Trạm Thử Một", "11.01", "107", "1" }, new[] { 1, 2, 3, 4, 5 }.Select(t => Text(ViewList, "LoadBusStopDetailType", t)));
 
         foreach (var (status, shown) in new[] { (2, "Khóa"), (3, "Đã Xóa"), (1, "Mở") })

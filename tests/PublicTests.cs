@@ -65,6 +65,7 @@ public class PublicTests : IClassFixture<StoredWays>
     {
         Page("/BUS.GUI/PCWebPackage/Default.aspx");
         var routes = List(PC, "LoadBusStopDetailByName", "chợ");
+        AsAnotherVisitor(() => { Page("/BUS.GUI/PCWebPackage/Default.aspx"); Text(PC, "LoadBusStopByBS_Begin_End", "0", "S01", "S04"); });
         var ids = List(PC, "LoadBusStopByBS_Begin_End_ID");
         Assert.Equal(new[] { "S02", "S12", "S22" }, ids);
         Assert.Equal(new[] { "10", "40", "60" }, routes);
@@ -95,6 +96,7 @@ public class PublicTests : IClassFixture<StoredWays>
     {
         Page("/BUS.GUI/PCWebPackage/Default.aspx");
         Assert.Equal(System.Text.Json.JsonValueKind.Null, Call(PC, "loadBusStop_ByRouteID", "1").ValueKind);
+        AsAnotherVisitor(() => { Page("/BUS.GUI/PCWebPackage/Default.aspx"); Call(PC, "loadBusStop_ByRouteID", "2"); });
         Assert.Equal(new[] { "S01", "S02", "S03", "S04" }, List(PC, "loadBusStopByRoute_ID"));
         Assert.Equal("<b>S02</b><br>Chợ Lớn", List(PC, "loadBusStopByRoute_Name")[1]);
         Assert.Equal(new[] { "10.76", "10.77", "10.78", "10.79" }, List(PC, "loadBusStopByRouteID_CoorX"));

@@ -15,6 +15,11 @@ public class ShareMailTests
         Assert.Equal(1L, Scalar($"select count(*) from user_log where facebook_id = '{id}'"));
         Assert.True((DateTime)Scalar($"select datetime from user_log where facebook_id = '{id}'") > first);
         Call(PC, "TakePicture", id, Root + "/Images/map.png", "Lên <b>tuyến số 20</b>", "S01 - S04");
+        AsAnotherVisitor(() =>
+        {
+            Page("/BUS.GUI/MobileWebPackage/default.aspx");
+            Call("MobileWebPackage.DefaultM", "TakePicture", "2" + id, Root + "/Images/map.png", "Lên <b>tuyến số 30</b>", "S05 - S04");
+        });
 
         var html = Page("/BUS.GUI/PCWebPackage/Default.aspx?view=capture");
         var picture = System.Text.RegularExpressions.Regex.Match(html, $"src='../../(fb-pics-shared/{id}[^']*.png)'").Groups[1].Value;

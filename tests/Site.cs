@@ -5,7 +5,8 @@ using System.Text.RegularExpressions;
 using Npgsql;
 using Xunit;
 
-// The site's state lives in static fields (the sign-in, the loaded lists): the tests run one at a time.
+// The site keeps a visitor's state (the sign-in, the loaded lists) in the visitor's session, and the tests are one
+// visitor: they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Drives the running site (./start.sh with tests/seed.sql) over HTTP as its pages' scripts do: page loads, form posts
@@ -14,7 +15,17 @@ static class Site
 {
     public const string Root = "http://127.0.0.1:8080";
     public const string PC = "PCWebPackage.DefaultU", Admin = "AdminPackage.DefaultA";
-    static readonly HttpClient Http = new(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Root), Timeout = TimeSpan.FromMinutes(5) };
+    static HttpClient Http = NewVisitor();
+
+    static HttpClient NewVisitor() => new(new HttpClientHandler { AllowAutoRedirect = false }) { BaseAddress = new Uri(Root), Timeout = TimeSpan.FromMinutes(5) };
+
+    // Steps taken by another visitor (a session of its own), after which the tests' visitor goes on.
+    public static void AsAnotherVisitor(Action steps)
+    {
+        var first = Http;
+        Http = NewVisitor();
+        try { steps(); } finally { Http = first; }
+    }
 
     public static HttpResponseMessage Get(string path) => Http.GetAsync(path).Result;
 
@@ -25,12 +36,18 @@ static class Site
         return response.Content.ReadAsStringAsync().Result;
     }
 
-    // Type.method(args) as a page's script calls it: the answer's value, the test failing on its error.
-    public static JsonElement Call(string type, string method, params object[] args)
+    // Type.method(args) as a page's script calls it: the answer, {value, error}.
+    public static JsonElement Answer(string type, string method, params object[] args)
     {
         var body = new StringContent(JsonSerializer.Serialize(args), Encoding.UTF8, "application/json");
         var response = Http.PostAsync($"/ajax/BusMapProject.BUS.GUI.{type},BusMapProject.ashx?method={method}", body).Result;
-        var answer = JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement;
+        return JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement;
+    }
+
+    // The answer's value, the test failing on its error.
+    public static JsonElement Call(string type, string method, params object[] args)
+    {
+        var answer = Answer(type, method, args);
         Assert.True(answer.GetProperty("error").ValueKind == JsonValueKind.Null, answer.GetProperty("error").ToString());
         return answer.GetProperty("value");
     }

@@ -12,9 +12,9 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
     public partial class DefaultU : System.Web.UI.Page
     {
         //chay truoc page_load
-        public static HttpCookie ck = new HttpCookie("imgURL");
-        public static HttpCookie ckduongdi = new HttpCookie("duongdi");
-        public static HttpCookie cktieude = new HttpCookie("tieude");
+        public static HttpCookie ck { get { return VisitorState.Get("DefaultU.ck", new HttpCookie("imgURL")); } }
+        public static HttpCookie ckduongdi { get { return VisitorState.Get("DefaultU.ckduongdi", new HttpCookie("duongdi")); } }
+        public static HttpCookie cktieude { get { return VisitorState.Get("DefaultU.cktieude", new HttpCookie("tieude")); } }
 
 
 
@@ -27,7 +27,7 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             Ajax.Utility.RegisterTypeForAjax(typeof(DefaultU));
             FindBusPathBL.LoadAllBusStopBL(ref strBusStopMessageLog);
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void TakePicture(string strFacebookID,string strURL, string sDuongDi, string sTieuDe)
         {
             string path = strURL;
@@ -60,32 +60,32 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             UserInfoBL.saveUserInfoBL(strFacebookID);
         }
         
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopListRouteByStop()
         {
             return FindBusPathBL.arrAllBusStopRouteList.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopCoorX()
         {
             return FindBusPathBL.arrAllBusStopCoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopCoorY()
         {
             return FindBusPathBL.arrAllBusStopCoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string loadAllBusStopIndex()
         {
             return FindBusPathBL.iAllBusStopIndex.ToString();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopName()
         {
             return FindBusPathBL.arrAllBusStopName.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopID()
         {
             return FindBusPathBL.arrAllBusStopID.ToArray();
@@ -96,24 +96,24 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         {
             iType = type;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_RouteList()
         {
             return FindBusPathBL.arrBusStopByRouteList.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_CoorY()
         {
             return FindBusPathBL.arrBusStopByRouteCoorY.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_CoorX()
         {
             return FindBusPathBL.arrBusStopByRouteCoorX.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Int32 LoadBusStopByBS_Begin_End_Index()
         {
             return FindBusPathBL.iBusStopByRouteIndex;
@@ -121,24 +121,24 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
 
 
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_Name()
         {
             return FindBusPathBL.arrBusStopByRouteName.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_ID()
         {
             return FindBusPathBL.arrBusStopByRouteID.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_Number()
         {
             return FindBusPathBL.arrBusStopByRouteNumber.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string LoadBusStopByBS_Begin_End(string strType, string strBS_Begin, string strBS_End)
         {
             string strMessageLog = "";
@@ -147,57 +147,57 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             else FindBusPathBL.ViewDetailShortestPathBL(ref strMessageLog, strBS_Begin, strBS_End);
             return FindBusPathBL.strThongTinDuongDi;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopDetailByName(string strBS)
         {
             string strMessageLog = "";
             return FindBusPathBL.ViewBusStopDetailByNameBL(ref strMessageLog, strBS).ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_CoorY()
         {
             return FindBusPathBL.arrPointList_CoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_CoorX()
         {
             return FindBusPathBL.arrPointList_CoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_RouteType()
         {
             return FindBusPathBL.arrPointList_RouteType.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Int32 loadPoint_Index()
         {
             return FindBusPathBL.arrPointList_RouteType.Count;
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void LoadBusPathByBusStop(string strType, string strBS_Begin, string strBS_End)
         {
             string strMessageLog = "";
             FindBusPathBL.ViewBusPathByBusStopBL(ref strMessageLog, strType, strBS_Begin, strBS_End);
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void loadAllBusRoute()
         {
             String strMessageLog = "";
             BusRouteBL.ViewAllBusRouteDetailBL(ref strMessageLog);
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusRoute_RouteName()
         {
             return BusRouteBL.arrBusRouteName.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusRoute_RouteID()
         {
             return BusRouteBL.arrBusRouteID.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void loadBusRouteByRouteID(string strRouteID)
         {
             string strMessageLog = "";
@@ -205,106 +205,106 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         }
 
         /*-bus route-*/
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_TenTuyen()
         {
             return BusRouteBL._BusRoute.TenTuyen;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_SoTuyen()
         {
             return BusRouteBL._BusRoute.SoTuyen;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LoaiHinhHoatDong()
         {
             return BusRouteBL._BusRoute.LoaiHinhHoatDong;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_CuLy()
         {
             return BusRouteBL._BusRoute.CuLy;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_SoChuyen()
         {
             return BusRouteBL._BusRoute.SoChuyen;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_ThoiGianChuyen()
         {
             return BusRouteBL._BusRoute.ThoiGianChuyen;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_GianCach()
         {
             return BusRouteBL._BusRoute.GianCach;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_ThoiGianHoatDong()
         {
             return BusRouteBL._BusRoute.ThoiGianHoatDong;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LoaiXe()
         {
             return BusRouteBL._BusRoute.LoaiXe;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_GhiChu()
         {
             return BusRouteBL._BusRoute.GhiChu;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LuotDi()
         {
             return BusRouteBL._BusRoute.LuotDi;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LuotVe()
         {
             return BusRouteBL._BusRoute.LuotVe;
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadBusRoute_CoorX()
         {
             
             return BusRouteBL.arrPointList_CoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadBusRoute_CoorY()
         {
             return BusRouteBL.arrPointList_CoorY.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string loadBusRoute_ByRouteID(string strRouteID)
         {
             string strMessageLog = "";
             return BusRouteBL.ViewBusRouteInLineBL(ref strMessageLog, strRouteID);
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadBusStopByRouteID_CoorX()
         {
             return BusRouteBL.arrBusStopByRouteCoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadBusStopByRouteID_CoorY()
         {
             return BusRouteBL.arrBusStopByRouteCoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadBusStopByRoute_Name()
         {
             return BusRouteBL.arrBusStopByRouteName.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadBusStopByRoute_ID()
         {
             return BusRouteBL.arrBusStopByRouteID.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string loadBusStop_ByRouteID(string strRouteID)
         {
             string strMessageLog = "";

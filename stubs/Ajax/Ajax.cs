@@ -1,6 +1,7 @@
 // Stand-in for Ajax.NET (Ajax.dll), which no package registry serves: RegisterTypeForAjax puts on the page a script
 // proxy of a type's [AjaxMethod] methods (TypeName.method(args..., [callback]) answers {value, error}), and the
-// handler that web.config registers for ajax/*.ashx serves that proxy (GET) and runs the method (POST).
+// handler that web.config registers for ajax/*.ashx serves that proxy (GET) and runs the method (POST), with the
+// visitor's session when the method asks for it ([AjaxMethod(HttpSessionStateRequirement.ReadWrite)]).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -9,13 +10,20 @@ using System.Reflection;
 using System.Text;
 using System.Web;
 using System.Web.Script.Serialization;
+using System.Web.SessionState;
 using System.Web.UI;
 
 namespace Ajax
 {
+    // the session requirement that the site's methods name
+    public enum HttpSessionStateRequirement { ReadWrite }
+
     [AttributeUsage(AttributeTargets.Method)]
     public class AjaxMethodAttribute : Attribute
     {
+        public AjaxMethodAttribute() { }
+        public AjaxMethodAttribute(HttpSessionStateRequirement requirement) { Session = true; }
+        public bool Session { get; private set; }
     }
 
     public static class Utility
@@ -28,7 +36,25 @@ namespace Ajax
         }
     }
 
-    public class PageHandlerFactory : IHttpHandler
+    public class PageHandlerFactory : IHttpHandlerFactory
+    {
+        public IHttpHandler GetHandler(HttpContext context, string requestType, string url, string pathTranslated)
+        {
+            MethodInfo method = Handler.TypeOf(context).GetMethod(context.Request.QueryString["method"] ?? "");
+            AjaxMethodAttribute ajax = method == null ? null : (AjaxMethodAttribute)Attribute.GetCustomAttribute(method, typeof(AjaxMethodAttribute));
+            return ajax != null && ajax.Session ? new SessionHandler() : new Handler();
+        }
+
+        public void ReleaseHandler(IHttpHandler handler)
+        {
+        }
+    }
+
+    class SessionHandler : Handler, IRequiresSessionState
+    {
+    }
+
+    class Handler : IHttpHandler
     {
         const string Call = "var Ajax = Ajax || { call: function (url, method, args) {\n" +
             "  args = Array.prototype.slice.call(args);\n" +
@@ -47,9 +73,14 @@ namespace Ajax
             get { return true; }
         }
 
+        public static Type TypeOf(HttpContext context)
+        {
+            return Type.GetType(Path.GetFileNameWithoutExtension(context.Request.FilePath), true);
+        }
+
         public void ProcessRequest(HttpContext context)
         {
-            Type type = Type.GetType(Path.GetFileNameWithoutExtension(context.Request.FilePath), true);
+            Type type = TypeOf(context);
             JavaScriptSerializer json = new JavaScriptSerializer();
             if (context.Request.HttpMethod == "GET")
             {

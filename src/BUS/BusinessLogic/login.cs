@@ -4,7 +4,7 @@ namespace BusMapProject.BUS.BusinessLogic
 {
     class login
     {
-       public static string username="";
+       public static string username { get { return VisitorState.Get("login.username", ""); } set { VisitorState.Set("login.username", value); } }
         public static bool CheckAuthorize()
         {
             if (username.Length == 0)

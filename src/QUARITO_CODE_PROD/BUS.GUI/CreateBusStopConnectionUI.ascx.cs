@@ -15,13 +15,13 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             FindBusPathBL.LoadAllBusStopBL(ref result);
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void load(string n)
         {
             BusStopBL.loadBusStopDetail(n);
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string LoadBusStopDetailType(int type)
         {
             BusStopDTO busstop1 = BusStopBL.detail;
@@ -96,13 +96,13 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             }
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public System.Array loadBusRoute_CoorX()
         {
             return BusRouteBL.arrPointList_CoorX.ToArray();
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public System.Array loadBusRoute_CoorY()
         {
             return BusRouteBL.arrPointList_CoorY.ToArray();

@@ -78,17 +78,17 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return "not match";
         }
 
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public Array Xpoint()
         {
             return BusRouteBL.lx.ToArray();
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public Array Ypoint()
         {
             return BusRouteBL.ly.ToArray();
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string CheckLine(string bs1, string bs2)
         {
             foreach (BUSLineDTO s in BusRouteBL.linelist)

@@ -67,13 +67,13 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             
         }
 
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string LoadStatus()
         {
             return BusRouteBL.routedetail.bStatus.ToString();
         }
 
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string LoadMap() //trả về list node đi
         {
             string result = "";
@@ -86,7 +86,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return result;
         }
 
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public Array LoadX(int type)
         {
             List<string> x = new List<string>();
@@ -104,7 +104,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return x.ToArray();
         }
 
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public Array LoadY(int type)
         {
             List<string> y = new List<string>();

@@ -63,13 +63,13 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             return BusStopBL.loadBusStopByBusRouteID(n);
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public void load(string n)
         {
             BusStopBL.loadBusStopDetail(n);
             
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string LoadBusStopDetailType(int type)
         {
             BusStopDTO temp = BusStopBL.detail;

@@ -3,15 +3,16 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using BusMapProject.BUS.DataTransferObject;
+using BusMapProject.BUS.BusinessLogic;
 using Ajax;
 namespace BusMapProject.BUS.GUI.PCWebPackage
 {
     public class WC_CaptureUI : System.Web.UI.UserControl
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl img;
-        static private string sValue = "";
-        static private string sDuongdi = "";
-        static private string sTieuDe = "";
+        static private string sValue { get { return VisitorState.Get("WC_CaptureUI.sValue", ""); } set { VisitorState.Set("WC_CaptureUI.sValue", value); } }
+        static private string sDuongdi { get { return VisitorState.Get("WC_CaptureUI.sDuongdi", ""); } set { VisitorState.Set("WC_CaptureUI.sDuongdi", value); } }
+        static private string sTieuDe { get { return VisitorState.Get("WC_CaptureUI.sTieuDe", ""); } set { VisitorState.Set("WC_CaptureUI.sTieuDe", value); } }
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -23,17 +24,17 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             if(DefaultU.cktieude.Value!=null)
             sTieuDe = DefaultU.cktieude.Value;
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string getImgAddress()
         {
             return sValue;
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string getDivDuongDi()
         {
             return sDuongdi;
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string getDivTieuDe()
         {
             return sTieuDe;

@@ -15,9 +15,9 @@ namespace BusMapProject.BUS.BusinessLogic
         private const string strColor = "DarkBlue";
 
         #region đường đi ngắn nhất / trạm xe ít nhất
-        public static System.Collections.ArrayList arrPointList_CoorX = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrPointList_CoorY = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrPointList_RouteType = new System.Collections.ArrayList();      
+        public static System.Collections.ArrayList arrPointList_CoorX { get { return VisitorState.Get("FindBusPathBL.arrPointList_CoorX", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrPointList_CoorY { get { return VisitorState.Get("FindBusPathBL.arrPointList_CoorY", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrPointList_RouteType { get { return VisitorState.Get("FindBusPathBL.arrPointList_RouteType", new System.Collections.ArrayList()); } }
         public static int iPointList_Index = 0;
 
         public static DataTable dtbViewPointInResult;
@@ -91,14 +91,14 @@ namespace BusMapProject.BUS.BusinessLogic
 
         #region tìm tất cả các trạm xe bus
 
-        public static int iAllBusStopIndex = 0;
-        public static System.Collections.ArrayList arrAllBusStopCoorX = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrAllBusStopCoorY = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrAllBusStopName = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrAllBusStopID = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrAllBusStopRouteList = new System.Collections.ArrayList();
+        public static int iAllBusStopIndex { get { return VisitorState.Get("FindBusPathBL.iAllBusStopIndex", 0); } set { VisitorState.Set("FindBusPathBL.iAllBusStopIndex", value); } }
+        public static System.Collections.ArrayList arrAllBusStopCoorX { get { return VisitorState.Get("FindBusPathBL.arrAllBusStopCoorX", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrAllBusStopCoorY { get { return VisitorState.Get("FindBusPathBL.arrAllBusStopCoorY", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrAllBusStopName { get { return VisitorState.Get("FindBusPathBL.arrAllBusStopName", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrAllBusStopID { get { return VisitorState.Get("FindBusPathBL.arrAllBusStopID", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrAllBusStopRouteList { get { return VisitorState.Get("FindBusPathBL.arrAllBusStopRouteList", new System.Collections.ArrayList()); } }
 
-        private static DataTable dtbAllBusStop;
+        private static DataTable dtbAllBusStop { get { return VisitorState.Get<DataTable>("FindBusPathBL.dtbAllBusStop", null); } set { VisitorState.Set("FindBusPathBL.dtbAllBusStop", value); } }
 
         public static void LoadAllBusStopBL(ref string strMessageLog)
         {
@@ -151,15 +151,15 @@ namespace BusMapProject.BUS.BusinessLogic
 
         #region lấy chi tiết đường đi ngắn nhất giữa 2 trạm xe bất kì
 
-        public static int iBusStopByRouteIndex = 0;
-        public static System.Collections.ArrayList arrBusStopByRouteCoorX = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrBusStopByRouteCoorY = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrBusStopByRouteName = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrBusStopByRouteID = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrBusStopByRouteList = new System.Collections.ArrayList();
-        public static System.Collections.ArrayList arrBusStopByRouteNumber = new System.Collections.ArrayList();
+        public static int iBusStopByRouteIndex { get { return VisitorState.Get("FindBusPathBL.iBusStopByRouteIndex", 0); } set { VisitorState.Set("FindBusPathBL.iBusStopByRouteIndex", value); } }
+        public static System.Collections.ArrayList arrBusStopByRouteCoorX { get { return VisitorState.Get("FindBusPathBL.arrBusStopByRouteCoorX", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrBusStopByRouteCoorY { get { return VisitorState.Get("FindBusPathBL.arrBusStopByRouteCoorY", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrBusStopByRouteName { get { return VisitorState.Get("FindBusPathBL.arrBusStopByRouteName", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrBusStopByRouteID { get { return VisitorState.Get("FindBusPathBL.arrBusStopByRouteID", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrBusStopByRouteList { get { return VisitorState.Get("FindBusPathBL.arrBusStopByRouteList", new System.Collections.ArrayList()); } }
+        public static System.Collections.ArrayList arrBusStopByRouteNumber { get { return VisitorState.Get("FindBusPathBL.arrBusStopByRouteNumber", new System.Collections.ArrayList()); } }
 
-        public static string strThongTinDuongDi = "";
+        public static string strThongTinDuongDi { get { return VisitorState.Get("FindBusPathBL.strThongTinDuongDi", ""); } set { VisitorState.Set("FindBusPathBL.strThongTinDuongDi", value); } }
         public static void ViewDetailAtLeastRouteBL(ref string strMessageLog, string strBusStopBegin, string strBusStopEnd)
         {
             arrBusStopByRouteCoorX.Clear();

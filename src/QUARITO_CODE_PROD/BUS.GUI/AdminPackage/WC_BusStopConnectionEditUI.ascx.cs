@@ -62,7 +62,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             }
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public System.Array LoadX()
         {
             string[] a = BusRouteBL.connectionpoint.Split(':');
@@ -83,7 +83,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return xlst.ToArray();
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public System.Array LoadY()
         {
             string[] a = BusRouteBL.connectionpoint.Split(':');
@@ -104,7 +104,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return ylst.ToArray();
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string LoadCoor(int t)
         {
             if (t == 1)
@@ -125,7 +125,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             }
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string LoadLineContent(int id, int t)
         {
             BusRouteBL.setLineContent(id);

@@ -14,7 +14,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
     public partial class WC_BusStopCreateUI : System.Web.UI.UserControl
     {
         public static string strPath = "";
-        public static HttpCookie ck = new HttpCookie("path");
+        public static HttpCookie ck { get { return VisitorState.Get("WC_BusStopCreateUI.ck", new HttpCookie("path")); } }
         protected void Page_Load(object sender, EventArgs e)
         {
             Ajax.Utility.RegisterTypeForAjax(typeof(WC_BusStopCreateUI));

@@ -17,99 +17,99 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             Utility.RegisterTypeForAjax(typeof(SearchM));
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public void loadAllBusRoute()
         {
             string strMessageLog = "";
             BusRouteBL.ViewAllBusRouteDetailBL(ref strMessageLog);
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusRoute_RouteName()
         {
             return BusRouteBL.arrBusRouteName.ToArray();
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusRoute_RouteID()
         {
             return BusRouteBL.arrBusRouteID.ToArray();
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public void loadBusRouteByRouteID(string strRouteID)
         {
             string strMessageLog = "";
             BusRouteBL.ViewBusRouteDetailByIDBL(ref strMessageLog, strRouteID);
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_TenTuyen()
         {
             return BusRouteBL._BusRoute.TenTuyen;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_SoTuyen()
         {
             return BusRouteBL._BusRoute.SoTuyen;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LoaiHinhHoatDong()
         {
             return BusRouteBL._BusRoute.LoaiHinhHoatDong;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_CuLy()
         {
             return BusRouteBL._BusRoute.CuLy;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_SoChuyen()
         {
             return BusRouteBL._BusRoute.SoChuyen;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_ThoiGianChuyen()
         {
             return BusRouteBL._BusRoute.ThoiGianChuyen;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_GianCach()
         {
             return BusRouteBL._BusRoute.GianCach;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_ThoiGianHoatDong()
         {
             return BusRouteBL._BusRoute.ThoiGianHoatDong;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LoaiXe()
         {
             return BusRouteBL._BusRoute.LoaiXe;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_GhiChu()
         {
             return BusRouteBL._BusRoute.GhiChu;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LuotDi()
         {
             return BusRouteBL._BusRoute.LuotDi;
         }
 
-        [AjaxMethod]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string BusRoute_LuotVe()
         {
             return BusRouteBL._BusRoute.LuotVe;

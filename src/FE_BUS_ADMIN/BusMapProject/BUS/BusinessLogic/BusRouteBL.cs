@@ -11,15 +11,15 @@ namespace BusMapProject.BUS.BusinessLogic
 {
     public class BusRouteBL
     {
-        public static ArrayList arrBusRouteName = new ArrayList();
-        public static ArrayList arrBusRouteID = new ArrayList();
-        public static ArrayList arrBusStopByRouteCoorX = new ArrayList();
-        public static ArrayList arrBusStopByRouteCoorY = new ArrayList();
-        public static ArrayList arrBusStopByRouteName = new ArrayList();
-        public static ArrayList arrBusStopByRouteID = new ArrayList();
-        public static ArrayList arrPointList_CoorX = new ArrayList();
-        public static ArrayList arrPointList_CoorY = new ArrayList();
-        public static BusRouteDTO _BusRoute;
+        public static ArrayList arrBusRouteName { get { return VisitorState.Get("BusRouteBL.arrBusRouteName", new ArrayList()); } }
+        public static ArrayList arrBusRouteID { get { return VisitorState.Get("BusRouteBL.arrBusRouteID", new ArrayList()); } }
+        public static ArrayList arrBusStopByRouteCoorX { get { return VisitorState.Get("BusRouteBL.arrBusStopByRouteCoorX", new ArrayList()); } }
+        public static ArrayList arrBusStopByRouteCoorY { get { return VisitorState.Get("BusRouteBL.arrBusStopByRouteCoorY", new ArrayList()); } }
+        public static ArrayList arrBusStopByRouteName { get { return VisitorState.Get("BusRouteBL.arrBusStopByRouteName", new ArrayList()); } }
+        public static ArrayList arrBusStopByRouteID { get { return VisitorState.Get("BusRouteBL.arrBusStopByRouteID", new ArrayList()); } }
+        public static ArrayList arrPointList_CoorX { get { return VisitorState.Get("BusRouteBL.arrPointList_CoorX", new ArrayList()); } }
+        public static ArrayList arrPointList_CoorY { get { return VisitorState.Get("BusRouteBL.arrPointList_CoorY", new ArrayList()); } }
+        public static BusRouteDTO _BusRoute { get { return VisitorState.Get<BusRouteDTO>("BusRouteBL._BusRoute", null); } set { VisitorState.Set("BusRouteBL._BusRoute", value); } }
 
 
         public static void ViewBusRouteDetailByIDBL(ref string strMessageLog, string strRouteID)
@@ -273,14 +273,14 @@ namespace BusMapProject.BUS.BusinessLogic
             return lists;
 
         }
-        public static BusRouteDTO routedetail = new BusRouteDTO();
-        public static BUSLineDTO lin = new BUSLineDTO();
-        public static BusStopDTO bst1 = new BusStopDTO();
-        public static BusStopDTO bst2 = new BusStopDTO();
+        public static BusRouteDTO routedetail { get { return VisitorState.Get("BusRouteBL.routedetail", new BusRouteDTO()); } set { VisitorState.Set("BusRouteBL.routedetail", value); } }
+        public static BUSLineDTO lin { get { return VisitorState.Get("BusRouteBL.lin", new BUSLineDTO()); } set { VisitorState.Set("BusRouteBL.lin", value); } }
+        public static BusStopDTO bst1 { get { return VisitorState.Get("BusRouteBL.bst1", new BusStopDTO()); } set { VisitorState.Set("BusRouteBL.bst1", value); } }
+        public static BusStopDTO bst2 { get { return VisitorState.Get("BusRouteBL.bst2", new BusStopDTO()); } set { VisitorState.Set("BusRouteBL.bst2", value); } }
         public static List<BusRouteDTO> busroutelist = BusRouteBL.loadRouteList();
         public static List<BUSLineDTO> linelist = loadLineall();
         public static cPoint bs1 = new cPoint();
-        public static string connectionpoint = "";
+        public static string connectionpoint { get { return VisitorState.Get("BusRouteBL.connectionpoint", ""); } set { VisitorState.Set("BusRouteBL.connectionpoint", value); } }
         public static void setLineContent(int id)
         {
             BUSLineDTO line = new BUSLineDTO();
@@ -388,8 +388,8 @@ namespace BusMapProject.BUS.BusinessLogic
             }
             return p;
         }
-        public static List<string> lx = new List<string>();
-        public static List<string> ly = new List<string>();
+        public static List<string> lx { get { return VisitorState.Get("BusRouteBL.lx", new List<string>()); } }
+        public static List<string> ly { get { return VisitorState.Get("BusRouteBL.ly", new List<string>()); } }
         public static string DrawLine(int id)
         {
             lx.Clear();

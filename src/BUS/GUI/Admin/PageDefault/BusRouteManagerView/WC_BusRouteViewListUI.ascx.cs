@@ -24,7 +24,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             BusRouteBL.changeStatus(id, iStatus);
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void load(int n)
         {
             BusRouteBL.loadDetailRoute(n);

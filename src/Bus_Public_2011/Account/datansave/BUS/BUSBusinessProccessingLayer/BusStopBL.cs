@@ -9,7 +9,7 @@ namespace BusMapProject.BUS.BusinessLogic
     {
 
         public static List<BusStopDTO> bslist = loadBusStopList(); //danh sách bus stop
-        public static BusStopDTO detail = new BusStopDTO();
+        public static BusStopDTO detail { get { return VisitorState.Get("BusStopBL.detail", new BusStopDTO()); } set { VisitorState.Set("BusStopBL.detail", value); } }
 
         /// <summary>
         /// Hàm này có chức năng mở thông tin tất cả các trạm theo mã 1 tuyến đường

@@ -21,16 +21,16 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             FindBusPathBL.LoadAllBusStopBL(ref strBusStopMessageLog);
         }
 
-        public static HttpCookie ck = PCWebPackage.DefaultU.ck;
-        public static HttpCookie ckduongdi = PCWebPackage.DefaultU.ckduongdi;
-        public static HttpCookie cktieude = PCWebPackage.DefaultU.cktieude;
+        public static HttpCookie ck { get { return PCWebPackage.DefaultU.ck; } }
+        public static HttpCookie ckduongdi { get { return PCWebPackage.DefaultU.ckduongdi; } }
+        public static HttpCookie cktieude { get { return PCWebPackage.DefaultU.cktieude; } }
         [Ajax.AjaxMethod()]
         public void saveUserInfo(string strFacebookID)
         {
             UserInfoBL.saveUserInfoBL(strFacebookID);
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void TakePicture(string strFacebookID, string strURL, string sDuongDi, string sTieuDe)
         {
             string strRemoteFileUrl = strURL;
@@ -47,42 +47,42 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             cktieude.Value = sTieuDe;
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopListRouteByStop()
         {
 
             return FindBusPathBL.arrAllBusStopRouteList.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopCoorX()
         {
 
             return FindBusPathBL.arrAllBusStopCoorX.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopCoorY()
         {
 
             return FindBusPathBL.arrAllBusStopCoorY.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public String loadAllBusStopIndex()
         {
             
             return FindBusPathBL.iAllBusStopIndex.ToString();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopName()
         {
 
             return FindBusPathBL.arrAllBusStopName.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadAllBusStopID()
         {
 
@@ -96,43 +96,43 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             iType = type;
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_RouteList()
         {
 
             return FindBusPathBL.arrBusStopByRouteList.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_CoorY()
         {
 
             return FindBusPathBL.arrBusStopByRouteCoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_CoorX()
         {
 
             return FindBusPathBL.arrBusStopByRouteCoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public int LoadBusStopByBS_Begin_End_Index()
         {
 
             return FindBusPathBL.iBusStopByRouteIndex;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_Name()
         {
 
             return FindBusPathBL.arrBusStopByRouteName.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_ID()
         {
 
             return FindBusPathBL.arrBusStopByRouteID.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_Number()
         {
 
@@ -141,7 +141,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
 
 
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string LoadBusStopByBS_Begin_End(string strType, string strBS_Begin, string strBS_End)
         {
             string strMessageLog = "";
@@ -163,7 +163,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
 
       
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopDetailByName(string strBS)
         {
 
@@ -173,25 +173,25 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
 
       
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_CoorY()
         {
 
             return FindBusPathBL.arrPointList_CoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_CoorX()
         {
 
             return FindBusPathBL.arrPointList_CoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_RouteType()
         {
 
             return FindBusPathBL.arrPointList_RouteType.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public int loadPoint_Index()
         {
 
@@ -199,7 +199,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
         }
 
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void LoadBusPathByBusStop(string strType, string strBS_Begin, string strBS_End)
         {
 

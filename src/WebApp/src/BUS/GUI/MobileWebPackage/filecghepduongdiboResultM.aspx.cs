@@ -19,50 +19,50 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             Utility.RegisterTypeForAjax(typeof(ResultM));
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_RouteList()
         {
 
             return FindBusPathBL.arrBusStopByRouteList.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_CoorY()
         {
 
             return FindBusPathBL.arrBusStopByRouteCoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_CoorX()
         {
 
             return FindBusPathBL.arrBusStopByRouteCoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public int LoadBusStopByBS_Begin_End_Index()
         {
 
             return FindBusPathBL.iBusStopByRouteIndex;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_Name()
         {
 
             return FindBusPathBL.arrBusStopByRouteName.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_ID()
         {
 
             return FindBusPathBL.arrBusStopByRouteID.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopByBS_Begin_End_Number()
         {
 
             return FindBusPathBL.arrBusStopByRouteNumber.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string LoadBusStopByBS_Begin_End(string strType, string strBS_Begin, string strBS_End)
         {
             string strMessageLog = "";
@@ -84,7 +84,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
 
     
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadBusStopDetailByName(string strBS)
         {
 
@@ -93,25 +93,25 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
         }
 
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_CoorY()
         {
 
             return FindBusPathBL.arrPointList_CoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_CoorX()
         {
 
             return FindBusPathBL.arrPointList_CoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array loadPoint_RouteType()
         {
 
             return FindBusPathBL.arrPointList_RouteType.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public int loadPoint_Index()
         {
 
@@ -119,7 +119,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
         }
 
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void LoadBusPathByBusStop(string strType, string strBS_Begin, string strBS_End)
         {
 
