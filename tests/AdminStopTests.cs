@@ -27,6 +27,11 @@ public class AdminStopTests
         Assert.Equal(HttpStatusCode.Redirect, signIn.StatusCode);
         Assert.EndsWith("/BUS.GUI/AdminPackage/DefaultA.aspx", signIn.Headers.Location.ToString());
         Assert.Contains("Quản trị bản đồ xe buýt", Page("/BUS.GUI/AdminPackage/DefaultA.aspx"));
+        AsAnotherVisitor(() =>
+        {
+            Assert.Equal(HttpStatusCode.Redirect, Get("/BUS.GUI/AdminPackage/DefaultA.aspx").StatusCode);
+            Assert.Equal("Attempted to perform an unauthorized operation.", Answer(Admin, "Delete").GetProperty("error").GetString());
+        });
     }
 
     [Fact]

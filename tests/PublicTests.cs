@@ -6,6 +6,7 @@ public class StoredWays
 {
     public StoredWays()
     {
+        SignIn("user", "user");
         Call(Admin, "Delete");
         Call(Admin, "Calculate");
     }

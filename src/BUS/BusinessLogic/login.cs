@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 
 namespace BusMapProject.BUS.BusinessLogic
 {
@@ -13,7 +14,7 @@ namespace BusMapProject.BUS.BusinessLogic
         }
         public static bool Login(string Username, string pass)
         {
-            if (Username.Equals("user") && pass.Equals("user"))
+            if (Username.Equals(ConfigurationManager.AppSettings["AdminUser"]) && pass.Equals(ConfigurationManager.AppSettings["AdminPassword"]))
             {
                 username = Username;
                 return true;

@@ -49,9 +49,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return "";
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string AddNewConnection(string bs1,string bs2,string leng, string coord)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             if (bs1.Equals(bs2) || coord.Length == 0 || leng.Length == 0)
             {
                 return "Fail";

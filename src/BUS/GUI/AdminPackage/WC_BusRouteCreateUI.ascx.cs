@@ -18,9 +18,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             Utility.RegisterTypeForAjax(typeof(WC_BusRouteCreateUI));
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string addRoute( string sotuyen, string tentuyen, string loaihinh, string culy, string sochuyen, string tgchuyen,string giancach, string thoigianhoatdong, string loaixe, string donvidamnhan ,string luotdi, string luotve)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusRouteDTO bus = new BusRouteDTO();
 
             if (!ad_Processings.isNumberic(sotuyen))

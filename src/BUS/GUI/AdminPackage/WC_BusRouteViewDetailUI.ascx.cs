@@ -17,9 +17,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             Utility.RegisterTypeForAjax(typeof(WC_BusRouteViewDetailUI));
         }
-        [AjaxMethod()]
+        [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string EditRoute(int sotuyen, string tentuyen, string loaihinh, string culy, string sochuyen, string tgchuyen,string giancach, string thoigianhoatdong, string loaixe, string donvidamnhan, string luotdi, string luotve)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusRouteDTO bus = new BusRouteDTO();
             bus.nRouteID = BusRouteBL.routedetail.nRouteID;
             bus.nRouteTypeID = 1;

@@ -18,9 +18,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             Utility.RegisterTypeForAjax(typeof(WC_BusStopViewListUI));
         }
-       [AjaxMethod()]
+       [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public void UpdateBusStopStatus(string id, int iStatus)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusStopBL.changeStatus(id, iStatus);
         }
         [AjaxMethod()]

@@ -15,9 +15,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             Ajax.Utility.RegisterTypeForAjax(typeof(WC_BusStopConnectionEditUI));
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string EditConnection(string id, string bs1, string bs2, string leng, string coord)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             if (bs1.Equals(bs2) || coord.Length == 0 || leng.Length == 0)
             {
                 return "Fail BS1 = BS2";

@@ -53,9 +53,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             return result.ToArray();
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string AddNewBusStop(string id, string StrName, string coord)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             string[] coordinationArray = coord.Split(',');
             float x = float.Parse(coordinationArray[0]);
             float y = float.Parse(coordinationArray[1]);

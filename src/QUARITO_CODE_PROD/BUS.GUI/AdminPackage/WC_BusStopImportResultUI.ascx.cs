@@ -117,9 +117,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
            
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string AddNewBusStop(string id, string StrName, string coord)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
          
             string[] coordinationArray = coord.Split(',');
             float x = float.Parse(coordinationArray[0]);

@@ -14,9 +14,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             Ajax.Utility.RegisterTypeForAjax(typeof(WC_BusStopViewDetailUI));
         }
 
-        [Ajax.AjaxMethod]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public string UpdateBusStop(string id, string StrName, string coord, int iStatus)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
            
             string[] coordinationArray = coord.Split(',');
             float x = float.Parse(coordinationArray[0]);

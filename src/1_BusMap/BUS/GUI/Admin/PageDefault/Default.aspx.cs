@@ -68,21 +68,24 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.ToArray().Count();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static void Delete()
         {
+            if (!BusMapProject.BUS.BusinessLogic.login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
             AutoMateNavi.DELETE_OLD_RESULT();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static void Calculate()
         {
+            if (!BusMapProject.BUS.BusinessLogic.login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
             BusMapProject.BUS.BusinessLogic.UpdateMapBL.NavigateAll();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static void GetDistanceAndTimeTravel(string strDistance,string strTimeTravel)
         {
+            if (!BusMapProject.BUS.BusinessLogic.login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusMapProject.BUS.BusinessLogic.UpdateMapBL.CreateWalkingRouteBL(strDistance, strTimeTravel);
         }
     }

@@ -18,9 +18,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             Ajax.Utility.RegisterTypeForAjax(typeof(WC_BusRouteViewListUI));
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void UpdateBusRouteStatus(int id, int iStatus)
         {
+            if (!login.CheckAuthorize()) throw new UnauthorizedAccessException();
             BusRouteBL.changeStatus(id, iStatus);
         }
 
