@@ -8,8 +8,9 @@ namespace BusMapProject.BUS.BusinessLogic
     {
         public static T Get<T>(string name, T first)
         {
-            if (HttpContext.Current.Session[name] == null) HttpContext.Current.Session[name] = first;
-            return (T)HttpContext.Current.Session[name];
+            object value = HttpContext.Current.Session[name];
+            if (value == null) HttpContext.Current.Session[name] = value = first;
+            return (T)value;
         }
 
         public static void Set(string name, object value)
