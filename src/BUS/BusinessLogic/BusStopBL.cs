@@ -17,7 +17,7 @@ namespace BusMapProject.BUS.BusinessLogic
         /// <returns></returns>
         public static string loadBusStopByBusRouteID(int ID)
         {
-            DataAccessDA dataAccessBL = new DataAccessDA();
+            DataAccessDA dataAccess = new DataAccessDA();
             List<BusStopDTO> busStopListByRouteID = DataAccessDA.loadBusStopByRouteID(ID);
             int temp = busStopListByRouteID.Count;
             int No = 0;
@@ -112,9 +112,9 @@ namespace BusMapProject.BUS.BusinessLogic
         /// 
         public static string searchByName(string strBStopname)
         {
-            DataAccessDA dataAccessBL = new DataAccessDA();
+            DataAccessDA dataAccess = new DataAccessDA();
             List<BusStopDTO> busStopListByName = new List<BusStopDTO>();
-            busStopListByName = dataAccessBL.LoadSearchBustopAsName(strBStopname);
+            busStopListByName = dataAccess.LoadSearchBustopAsName(strBStopname);
             int No = 0;
             string tableData = "\n<table width=450 border=1 align=center class=dstram id=tables>" + "\n";
             tableData += "<tr>" + "\n";
@@ -156,9 +156,9 @@ namespace BusMapProject.BUS.BusinessLogic
 
         public static List<BusStopDTO> loadBusStopList()
         {
-            DataAccessDA dataAccessBL = new DataAccessDA();
+            DataAccessDA dataAccess = new DataAccessDA();
             List<BusStopDTO> busStopList = new List<BusStopDTO>();
-            busStopList = dataAccessBL.LoadAllBusStop();
+            busStopList = dataAccess.LoadAllBusStop();
             return busStopList;
         }
 
@@ -167,9 +167,9 @@ namespace BusMapProject.BUS.BusinessLogic
         /// </summary>
         public static void loadBusStopDetail(string id)
         {
-            DataAccessDA dataAccessBL = new DataAccessDA();
+            DataAccessDA dataAccess = new DataAccessDA();
             BusStopDTO busStop = new BusStopDTO();
-            detail = dataAccessBL.LoadBustopByID(id);
+            detail = dataAccess.LoadBustopByID(id);
         }
 
         /// <summary>
@@ -190,8 +190,8 @@ namespace BusMapProject.BUS.BusinessLogic
 
             if (ad_Processings.CheckInputValue(bs.BusStopName, 50)) return "Tên trạm dài quá 50 kí tự";
 
-            DataAccessDA dataAccessBL = new DataAccessDA();
-            dataAccessBL.InsertBusStop(bs);
+            DataAccessDA dataAccess = new DataAccessDA();
+            dataAccess.InsertBusStop(bs);
             bslist.Clear();
             bslist = loadBusStopList();
             return "Thêm trạm thành công";
@@ -199,13 +199,13 @@ namespace BusMapProject.BUS.BusinessLogic
 
         public static void changeStatus(string id, int status)
         {
-            DataAccessDA bsbl = new DataAccessDA();
+            DataAccessDA dataAccess = new DataAccessDA();
             BusStopDTO bs = new BusStopDTO();
-            bs = bsbl.loadBSbyID(id);
+            bs = dataAccess.loadBSbyID(id);
             if (bs.BusStopStatus != status)
             {
                 bs.BusStopStatus = status;
-                bsbl.UpdateBusStopStatus(bs, status);
+                dataAccess.UpdateBusStopStatus(bs, status);
                 bslist = loadBusStopList();
             }
         }
@@ -225,8 +225,8 @@ namespace BusMapProject.BUS.BusinessLogic
                 }
             }
             if (ad_Processings.CheckInputValue(bs.BusStopName, 50)) return "Tên trạm dài quá 50 kí tự";
-            DataAccessDA dataAccessBL = new DataAccessDA();
-            dataAccessBL.UpdateBusStop(bs);
+            DataAccessDA dataAccess = new DataAccessDA();
+            dataAccess.UpdateBusStop(bs);
             bslist = loadBusStopList();
             return "Chỉnh sửa trạm thành công";
             

@@ -37,7 +37,7 @@ namespace BusMapProject.BUS.DataAccess
         public static String CreateWalkingRouteDA(String BusStopID_Begin, String BusStopID_End, String strDistance)
         {
             cConnectDB connectDB = new cConnectDB();
-            DataTable dataTable_CopyPerson = new DataTable();
+            DataTable dataTable_Result = new DataTable();
             SqlConnection connection = new SqlConnection(connectDB.GetConnect());
             SqlCommand command = new SqlCommand("SP_INSERTVITUALROUTE");
 
@@ -50,7 +50,7 @@ namespace BusMapProject.BUS.DataAccess
 
             try
             {
-                sqlAdapter.Fill(dataTable_CopyPerson);
+                sqlAdapter.Fill(dataTable_Result);
                 connection.Close();
                 return "";
             }

@@ -100,7 +100,7 @@ namespace BusMapProject.BUS.DataAccess
             conn.Close();
             return dt;
         }
-        public static DataTable ViewBusStopDetailByNameDA(ref string strMessageLog, string strBusStopID)
+        public static DataTable ViewBusStopDetailByNameDA(ref string strMessageLog, string strBusStopName)
         {
             //Load cac ben tu csdl nap vao DataTable
             //Khai bao ket noi
@@ -112,7 +112,7 @@ namespace BusMapProject.BUS.DataAccess
             SqlConnection conn = new SqlConnection(cdb.GetConnect());
             //Khai bao doi tuong thuc hien truy van SQL
             SqlCommand com = new SqlCommand("SP_VIEWBUSSTOPDETAILBYNAME");
-            com.Parameters.Add(new SqlParameter("@BS_NAME", SqlDbType.NVarChar, 100)).Value = strBusStopID;
+            com.Parameters.Add(new SqlParameter("@BS_NAME", SqlDbType.NVarChar, 100)).Value = strBusStopName;
             com.Connection = conn;
             com.CommandType = CommandType.StoredProcedure;
             //Tao adapter dua vao commnad do

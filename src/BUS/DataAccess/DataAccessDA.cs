@@ -127,8 +127,8 @@ namespace BusMapProject.BUS.DataAccess
             adapter.Fill(dt);
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                BUSLineDTO buslienr = new BUSLineDTO(Int32.Parse(dt.Rows[i][0].ToString()), dt.Rows[i][1].ToString(), dt.Rows[i][2].ToString(), Double.Parse(dt.Rows[i][3].ToString()));
-                Listline.Add(buslienr);
+                BUSLineDTO busLine = new BUSLineDTO(Int32.Parse(dt.Rows[i][0].ToString()), dt.Rows[i][1].ToString(), dt.Rows[i][2].ToString(), Double.Parse(dt.Rows[i][3].ToString()));
+                Listline.Add(busLine);
             }
             conn.Close();
         }
@@ -197,9 +197,9 @@ namespace BusMapProject.BUS.DataAccess
             {
                 conn.Open();
                 adapter.Fill(dt);
-                BusStopDTO br = new BusStopDTO(dt.Rows[0][0].ToString(),dt.Rows[0][1].ToString(), float.Parse(dt.Rows[0][2].ToString()), float.Parse(dt.Rows[0][3].ToString()), Int32.Parse(dt.Rows[0][4].ToString()));
+                BusStopDTO bs = new BusStopDTO(dt.Rows[0][0].ToString(),dt.Rows[0][1].ToString(), float.Parse(dt.Rows[0][2].ToString()), float.Parse(dt.Rows[0][3].ToString()), Int32.Parse(dt.Rows[0][4].ToString()));
                 conn.Close();
-                return br;
+                return bs;
             }
             catch
             {
@@ -324,13 +324,13 @@ namespace BusMapProject.BUS.DataAccess
         }
         public static List<BusStopDTO> loadBusStopByRouteID(int n)
         {
-            DataAccessDA dt = new DataAccessDA();
+            DataAccessDA da = new DataAccessDA();
             List<BusStopDTO> Listnode = new List<BusStopDTO>();
             List<BUSLineDTO> listline = new List<BUSLineDTO>();
             List<BusRouteDTO> ListRoute = new List<BusRouteDTO>();
-            dt.LoadNodeAll(Listnode);
-            dt.LoadLineAll(listline);
-            dt.LoadBusRouteAll(ListRoute, listline);
+            da.LoadNodeAll(Listnode);
+            da.LoadLineAll(listline);
+            da.LoadBusRouteAll(ListRoute, listline);
             bool flag = false;
             List<string> listresult = new List<string>();
             List<int> listresultint = new List<int>();
@@ -461,13 +461,13 @@ namespace BusMapProject.BUS.DataAccess
             adapter = new SqlDataAdapter(command);
             adapter.Fill(dt);
             conn.Close();
-            BusStopDTO br = new BusStopDTO();
-            br.BusStopID = dt.Rows[0][0].ToString();
-            br.BusStopName = dt.Rows[0][1].ToString();
-            br.BusStopCoorX = float.Parse(dt.Rows[0][2].ToString());
-            br.BusStopCoorY = float.Parse(dt.Rows[0][3].ToString());
-            br.BusStopStatus = Int32.Parse(dt.Rows[0][4].ToString());
-            return br;
+            BusStopDTO bs = new BusStopDTO();
+            bs.BusStopID = dt.Rows[0][0].ToString();
+            bs.BusStopName = dt.Rows[0][1].ToString();
+            bs.BusStopCoorX = float.Parse(dt.Rows[0][2].ToString());
+            bs.BusStopCoorY = float.Parse(dt.Rows[0][3].ToString());
+            bs.BusStopStatus = Int32.Parse(dt.Rows[0][4].ToString());
+            return bs;
         }
         //Chức năng thêm
         public void InsertDetailRoute(BusRouteDTO br)

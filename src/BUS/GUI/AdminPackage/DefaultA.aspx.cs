@@ -72,8 +72,8 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         public static void Delete()
         {
             if (!BusMapProject.BUS.BusinessLogic.login.CheckAuthorize()) throw new UnauthorizedAccessException();
-            BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
-            AutoMateNavi.DELETE_OLD_RESULT();
+            BusMapProject.BUS.DataAccess.DataAccessDA dataAccess = new BusMapProject.BUS.DataAccess.DataAccessDA();
+            dataAccess.DELETE_OLD_RESULT();
         }
         [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static void Calculate()

@@ -10,15 +10,15 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
     public class WC_CaptureUI : System.Web.UI.UserControl
     {
         protected System.Web.UI.HtmlControls.HtmlGenericControl img;
-        static private string sValue { get { return VisitorState.Get("WC_CaptureUI.sValue", ""); } set { VisitorState.Set("WC_CaptureUI.sValue", value); } }
+        static private string sImgAddress { get { return VisitorState.Get("WC_CaptureUI.sImgAddress", ""); } set { VisitorState.Set("WC_CaptureUI.sImgAddress", value); } }
         static private string sDuongdi { get { return VisitorState.Get("WC_CaptureUI.sDuongdi", ""); } set { VisitorState.Set("WC_CaptureUI.sDuongdi", value); } }
         static private string sTieuDe { get { return VisitorState.Get("WC_CaptureUI.sTieuDe", ""); } set { VisitorState.Set("WC_CaptureUI.sTieuDe", value); } }
 
         protected void Page_Load(object sender, EventArgs e)
         {
             Utility.RegisterTypeForAjax(typeof(WC_CaptureUI));
-            sValue = DefaultU.ck.Value;
-            img.InnerHtml = "<img id='capture' src='../../" + sValue + "' height='400' width='640' />";
+            sImgAddress = DefaultU.ck.Value;
+            img.InnerHtml = "<img id='capture' src='../../" + sImgAddress + "' height='400' width='640' />";
             if(DefaultU.ckduongdi.Value!=null)
             sDuongdi = DefaultU.ckduongdi.Value;
             if(DefaultU.cktieude.Value!=null)
@@ -27,7 +27,7 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string getImgAddress()
         {
-            return sValue;
+            return sImgAddress;
         }
         [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]
         public string getDivDuongDi()
