@@ -150,8 +150,7 @@ namespace BusMapProject.BUS.BusinessLogic
 
         public static string searchByName(string strBRname)
         {
-            DataAccessDA dataAccess = new DataAccessDA(); List<BusRouteDTO> lists = new List<BusRouteDTO>();
-            lists = dataAccess.LoadSearchBusRAsName(strBRname);
+            DataAccessDA dataAccess = new DataAccessDA(); List<BusRouteDTO> lists = dataAccess.LoadSearchBusRAsName(strBRname);
             string strTable = '\n' + "<table width=450 border=1 align=center class=dstram>" + '\n';
             strTable += "<tr>" + '\n';
                 strTable += "<td width=22></td>" + '\n';
@@ -182,8 +181,7 @@ namespace BusMapProject.BUS.BusinessLogic
         }
         public static string loadTable()
         {
-            List<BusRouteDTO> lists = new List<BusRouteDTO>();
-            lists = loadRouteList();
+            List<BusRouteDTO> lists = loadRouteList();
             string strTable = '\n' + "<table width=450 border=1 align=center class=dstram>" + '\n';
             strTable += "<tr>" + '\n';
                 strTable += "<td width=22></td>" + '\n';
@@ -215,14 +213,12 @@ namespace BusMapProject.BUS.BusinessLogic
         public static List<BusRouteDTO> loadRouteList()
         {
 
-            DataAccessDA dataAccess = new DataAccessDA(); List<BusRouteDTO> lists = new List<BusRouteDTO>();
-            lists = dataAccess.LoadAllBusRoute();
+            DataAccessDA dataAccess = new DataAccessDA(); List<BusRouteDTO> lists = dataAccess.LoadAllBusRoute();
             return lists;
         }
         public static void loadDetailRoute(int ID)
         {
-            DataAccessDA dataAccess = new DataAccessDA(); BusRouteDTO route = new BusRouteDTO();
-            route = dataAccess.LoadBusRByID(ID);
+            DataAccessDA dataAccess = new DataAccessDA(); BusRouteDTO route = dataAccess.LoadBusRByID(ID);
             routedetail = route;
         }
         public static void changeStatus(int id, int status)
@@ -232,8 +228,7 @@ namespace BusMapProject.BUS.BusinessLogic
             {
                 stat = false;
             }
-            DataAccessDA dataAccess = new DataAccessDA(); BusRouteDTO route = new BusRouteDTO();
-            route = dataAccess.LoadBusRByID(id);
+            DataAccessDA dataAccess = new DataAccessDA(); BusRouteDTO route = dataAccess.LoadBusRByID(id);
             if (route.bStatus != stat)
             {
                 route.bStatus = stat;
@@ -283,7 +278,6 @@ namespace BusMapProject.BUS.BusinessLogic
         public static string connectionpoint { get { return VisitorState.Get("BusRouteBL.connectionpoint", ""); } set { VisitorState.Set("BusRouteBL.connectionpoint", value); } }
         public static void setLineContent(int id)
         {
-            BUSLineDTO line = new BUSLineDTO();
             foreach (BUSLineDTO l in linelist)
             {
                 if (id == l.LineID)
@@ -294,14 +288,12 @@ namespace BusMapProject.BUS.BusinessLogic
             }
             DataAccessDA dataAccess = new DataAccessDA();
             bst1 = dataAccess.loadBSbyID( lin.sourceNode);
-            String ID = lin.sourceNode;
             bst2 = dataAccess.loadBSbyID( lin.targetNode);
             string point = dataAccess.LoadPointString(id);
             connectionpoint = point;
         }
         public static string getLineContent(int id, int type)
         {
-            BUSLineDTO line = new BUSLineDTO();
             foreach (BUSLineDTO l in linelist)
             {
                 if (id == l.LineID)
@@ -326,7 +318,6 @@ namespace BusMapProject.BUS.BusinessLogic
         }
         public static string loadLineContent(int id, int type)
         {
-            BUSLineDTO line = new BUSLineDTO();
             foreach (BUSLineDTO l in linelist)
             {
                 if (id.Equals(l.LineID))
@@ -405,10 +396,8 @@ namespace BusMapProject.BUS.BusinessLogic
             }
             DataAccessDA dataAccess = new DataAccessDA();
             string p = dataAccess.LoadPointString(id);
-            BusStopDTO bs1 = new BusStopDTO();
-            BusStopDTO bs2 = new BusStopDTO();
-            bs1 = dataAccess.LoadBustopByID(line.sourceNode);
-            bs2 = dataAccess.LoadBustopByID(line.targetNode);
+            BusStopDTO bs1 = dataAccess.LoadBustopByID(line.sourceNode);
+            BusStopDTO bs2 = dataAccess.LoadBustopByID(line.targetNode);
             String strPoint = bs1.BusStopCoorX + "," + bs1.BusStopCoorY + p + ":" + bs2.BusStopCoorX + "," + bs2.BusStopCoorY;
             char[] sparr = { ':' };
             String[] arrayPoint = strPoint.Split(sparr);

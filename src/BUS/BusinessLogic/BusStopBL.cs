@@ -17,9 +17,7 @@ namespace BusMapProject.BUS.BusinessLogic
         /// <returns></returns>
         public static string loadBusStopByBusRouteID(int ID)
         {
-            DataAccessDA dataAccess = new DataAccessDA();
             List<BusStopDTO> busStopListByRouteID = DataAccessDA.loadBusStopByRouteID(ID);
-            int temp = busStopListByRouteID.Count;
             int No = 0;
             string tableData = "\n<table width=450 border=1 align=center class=dstram id=tables>" + "\n";
             tableData += "<tr>" + "\n";
@@ -64,8 +62,7 @@ namespace BusMapProject.BUS.BusinessLogic
         /// <returns></returns>
         public static string loadTable()
         {
-            List<BusStopDTO> listBusStop = new List<BusStopDTO>(); 
-            listBusStop = loadBusStopList();
+            List<BusStopDTO> listBusStop = loadBusStopList();
             int No = 0;
             string tableData = "\n<table width=450 border=1 align=center class=dstram id=tables>" + "\n";
             tableData += "<tr>" + "\n";
@@ -113,8 +110,7 @@ namespace BusMapProject.BUS.BusinessLogic
         public static string searchByName(string strBStopname)
         {
             DataAccessDA dataAccess = new DataAccessDA();
-            List<BusStopDTO> busStopListByName = new List<BusStopDTO>();
-            busStopListByName = dataAccess.LoadSearchBustopAsName(strBStopname);
+            List<BusStopDTO> busStopListByName = dataAccess.LoadSearchBustopAsName(strBStopname);
             int No = 0;
             string tableData = "\n<table width=450 border=1 align=center class=dstram id=tables>" + "\n";
             tableData += "<tr>" + "\n";
@@ -157,8 +153,7 @@ namespace BusMapProject.BUS.BusinessLogic
         public static List<BusStopDTO> loadBusStopList()
         {
             DataAccessDA dataAccess = new DataAccessDA();
-            List<BusStopDTO> busStopList = new List<BusStopDTO>();
-            busStopList = dataAccess.LoadAllBusStop();
+            List<BusStopDTO> busStopList = dataAccess.LoadAllBusStop();
             return busStopList;
         }
 
@@ -168,7 +163,6 @@ namespace BusMapProject.BUS.BusinessLogic
         public static void loadBusStopDetail(string id)
         {
             DataAccessDA dataAccess = new DataAccessDA();
-            BusStopDTO busStop = new BusStopDTO();
             detail = dataAccess.LoadBustopByID(id);
         }
 
@@ -200,8 +194,7 @@ namespace BusMapProject.BUS.BusinessLogic
         public static void changeStatus(string id, int status)
         {
             DataAccessDA dataAccess = new DataAccessDA();
-            BusStopDTO bs = new BusStopDTO();
-            bs = dataAccess.loadBSbyID(id);
+            BusStopDTO bs = dataAccess.loadBSbyID(id);
             if (bs.BusStopStatus != status)
             {
                 bs.BusStopStatus = status;

@@ -50,8 +50,7 @@ namespace BusMapProject.BUS.BusinessLogic
             umUpdateMapDTO.BusStopCoorX = Convert.ToDouble(dr1[2]).ToString("r");
             umUpdateMapDTO.BusStopCoorY = Convert.ToDouble(dr1[3]).ToString("r");
             umUpdateMapDTO.Radius = Radius;
-            DataTable dtBusStopInBoundary = new DataTable();
-            dtBusStopInBoundary = ViewBusStopInBoundaryBL(ref strMessageLog2, umUpdateMapDTO);
+            DataTable dtBusStopInBoundary = ViewBusStopInBoundaryBL(ref strMessageLog2, umUpdateMapDTO);
             int iFlag = 0;
             foreach (System.Data.DataRow dr2 in dtBusStopInBoundary.Rows)
             {
@@ -99,7 +98,6 @@ namespace BusMapProject.BUS.BusinessLogic
         public static void SetResult(List<BUSLineDTO> reLine, String fnode, List<ResultDTO> res)
         {
 
-            BusRouteDTO sl = new BusRouteDTO();
             ResultDTO r = new ResultDTO();
             foreach (BUSLineDTO aa in reLine)
             {
@@ -115,7 +113,6 @@ namespace BusMapProject.BUS.BusinessLogic
         }
         public static ResultDTO releaseShortest(List<ResultDTO> res)
         {
-            List<string> node = new List<string>();
             ResultDTO p = res[0];
             for (int i = 1; i < res.Count; i++)
             {
@@ -153,7 +150,6 @@ namespace BusMapProject.BUS.BusinessLogic
         public static ResultDTO releaseLeastChange(List<ResultDTO> res)
         {
             string st = res[0].getnumber();
-            int count = res[0].change;
             ResultDTO p = res[0];
             for (int i = 1; i < res.Count; i++)
             {

@@ -333,7 +333,6 @@ namespace BusMapProject.BUS.DataAccess
             da.LoadBusRouteAll(ListRoute, listline);
             bool flag = false;
             List<string> listresult = new List<string>();
-            List<int> listresultint = new List<int>();
             BusRouteDTO br = new BusRouteDTO();
             foreach (BusRouteDTO itrbrdt in ListRoute)
             {
@@ -429,7 +428,6 @@ namespace BusMapProject.BUS.DataAccess
             BusStopDTO Bstmp1 = da.LoadBustopByID(BusStopStart);
             BusStopDTO Bstmp2 = da.LoadBustopByID(BusStopEnd);
             List<cSinglePoint> DanhSach = new List<cSinglePoint>();
-            cPoint tmp = new cPoint();
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 cSinglePoint point = new cSinglePoint();
@@ -443,11 +441,9 @@ namespace BusMapProject.BUS.DataAccess
             tmpstr = ":" + Bstmp1.BusStopCoorX.ToString() + "," + Bstmp1.BusStopCoorY.ToString();
             foreach (cSinglePoint point in DanhSach)
             {
-                string[] tmpstr2 = { tmpstr, ":", point.X.ToString(), ",", point.Y.ToString()};
-                tmpstr = String.Concat(tmpstr2);
+                tmpstr = String.Concat(tmpstr, ":", point.X.ToString(), ",", point.Y.ToString());
             }
-            string[] tmpstr3 = { tmpstr, ":", Bstmp2.BusStopCoorX.ToString(), ",", Bstmp2.BusStopCoorY.ToString() };
-            tmpstr = String.Concat(tmpstr3);
+            tmpstr = String.Concat(tmpstr, ":", Bstmp2.BusStopCoorX.ToString(), ",", Bstmp2.BusStopCoorY.ToString());
             return tmpstr;
         }
         public BusStopDTO loadBSbyID(string id)
@@ -665,7 +661,6 @@ namespace BusMapProject.BUS.DataAccess
             conn.Close();
             listline.Clear();
             dadb.LoadLineAll(listline);
-            BUSLineDTO outP = new BUSLineDTO();
             foreach (BUSLineDTO it in listline)
             {
                 if (it.sourceNode.Equals(input.sourceNode) && it.targetNode.Equals(input.targetNode))
@@ -709,7 +704,6 @@ namespace BusMapProject.BUS.DataAccess
             DataAccessDA dadb = new DataAccessDA();
             List<BUSLineDTO> listline = new List<BUSLineDTO>();
             dadb.LoadLineAll(listline);
-            BUSLineDTO outP = new BUSLineDTO();
             foreach (BUSLineDTO it in listline)
             {
                 if (it.sourceNode.Equals(input.sourceNode) && it.targetNode.Equals(input.targetNode))

@@ -86,7 +86,6 @@ namespace BusMapProject.BUS.DataTransferObject
 		    }
 		    int routecandidate = 0;
 		    int i;
-		    int Return_Value;
 		    if(line.LineID == linelist[0].LineID)
 		    {
 			     foreach(int l1 in line.nRoute)
@@ -95,12 +94,10 @@ namespace BusMapProject.BUS.DataTransferObject
 				    {
 					     if(l1 == l2)
 					    {
-						     Return_Value = l1;
-						    return Return_Value;
+						     return l1;
 					    }else if(l1 == line.nRoute[line.nRoute.Count - 1] && l2 == linelist[1].nRoute[linelist[1].nRoute.Count - 1])
 					    {
-						   Return_Value = l1;
-						    return Return_Value;
+						   return l1;
 					    }
 				    }
 			    }
@@ -113,12 +110,10 @@ namespace BusMapProject.BUS.DataTransferObject
 				    {
 					     if(l1 == l2)
 					    {
-						    Return_Value = l1;
-						    return Return_Value;
+						    return l1;
 					    }else if(l1 == line.nRoute[line.nRoute.Count - 1] && l2 == linelist[linelist.Count - 2].nRoute[linelist[linelist.Count - 2].nRoute.Count - 1])
 					    {
-						   Return_Value = l1;
-						    return Return_Value;
+						   return l1;
 					    }
 				    }
 			    }
@@ -136,8 +131,7 @@ namespace BusMapProject.BUS.DataTransferObject
 		
 			    if(l == routecandidate)
 			    {
-				    Return_Value = l;
-				    return Return_Value;
+				    return l;
 			    }
 		    }
 		    if(line.nRoute.Count> 0)

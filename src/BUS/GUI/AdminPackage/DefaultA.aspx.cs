@@ -66,7 +66,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         [Ajax.AjaxMethod()]
         public static Int32 LoadVirtualRoute_Index()
         {
-            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.ToArray().Count();
+            return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.Count;
         }
         [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static void Delete()
@@ -79,7 +79,6 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         public static void Calculate()
         {
             if (!BusMapProject.BUS.BusinessLogic.login.CheckAuthorize()) throw new UnauthorizedAccessException();
-            BusMapProject.BUS.DataAccess.DataAccessDA AutoMateNavi = new BusMapProject.BUS.DataAccess.DataAccessDA();
             BusMapProject.BUS.BusinessLogic.UpdateMapBL.NavigateAll();
         }
         [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]

@@ -42,8 +42,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             bus.strTurn2 = luotve;
             bus.strDelaytime = tgchuyen;
             bus.strNote = donvidamnhan;
-            string s = luotdi;
-            string[] tach = s.Split(':');
+            string[] tach = luotdi.Split(':');
             for (int i = 1; i < tach.Length; i++)
             {
                 BUSLineDTO line = new BUSLineDTO();
@@ -52,8 +51,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             }
             if (luotve.Length > 0)
             {
-                string x = luotve;
-                string[] tch = x.Split(':');
+                string[] tch = luotve.Split(':');
                 for (int i = 1; i < tch.Length; i++)
                 {
                     BUSLineDTO line = new BUSLineDTO();

@@ -37,8 +37,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             bus.strTurn2 = luotve;
             bus.strDelaytime = tgchuyen;
             bus.strNote = donvidamnhan;
-            String s = luotdi;
-            String[] tach = s.Split(':');
+            String[] tach = luotdi.Split(':');
             for (int i = 1; i < tach.Length; i++)
             {
                 BUSLineDTO line = new BUSLineDTO();
@@ -47,8 +46,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             }
             if (luotve.Length > 0)
             {
-                String x = luotve;
-                String[] tch = x.Split(':');
+                String[] tch = luotve.Split(':');
                 for (int i = 1; i < tch.Length; i++)
                 {
                     BUSLineDTO line = new BUSLineDTO();

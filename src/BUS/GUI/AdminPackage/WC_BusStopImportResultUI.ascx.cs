@@ -17,14 +17,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         public static  bool bImportSuccessful;
         private void ExportToGrid(string path)
         {
-            OleDbConnection ExcelConn = null;
-            DataSet ds = null;
-            OleDbDataAdapter ExcelAdapter = null;
+            OleDbConnection ExcelConn = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0; Data Source='" + path + "';Extended Properties=Excel 8.0;");
 
-            ExcelConn = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0; Data Source='" + path + "';Extended Properties=Excel 8.0;");
-
-            ExcelAdapter = new OleDbDataAdapter("select * from [Sheet1$]", ExcelConn);
-            ds = new DataSet();
+            OleDbDataAdapter ExcelAdapter = new OleDbDataAdapter("select * from [Sheet1$]", ExcelConn);
+            DataSet ds = new DataSet();
             string s = "";
             try
             {
@@ -99,7 +95,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             Ajax.Utility.RegisterTypeForAjax(typeof(WC_BusStopImportResultUI));
             if (WC_BusStopCreateUI.ck.Value != null)
             {
-                if (WC_BusStopCreateUI.ck.Value.ToString() != "")
+                if (WC_BusStopCreateUI.ck.Value != "")
                 {
                     ExportToGrid(WC_BusStopCreateUI.ck.Value);
                 }

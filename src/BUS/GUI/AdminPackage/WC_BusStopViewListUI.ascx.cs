@@ -84,7 +84,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             }
             else if (type == 3)
             {
-                return (temp.BusStopCoorX).ToString();
+                return temp.BusStopCoorX.ToString();
             }
             else if (type == 4)
             {

@@ -33,12 +33,11 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
         [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void TakePicture(string strFacebookID, string strURL, string sDuongDi, string sTieuDe)
         {
-            string strRemoteFileUrl = strURL;
             string strLocalDirectory = "fb-pics-shared/";
             string strLocalFileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
-            if (!strRemoteFileUrl.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
+            if (!strURL.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             System.Net.WebClient wc = new System.Net.WebClient();
-            wc.DownloadFile(strRemoteFileUrl, Server.MapPath("~/fb-pics-shared/") + strLocalFileName);
+            wc.DownloadFile(strURL, Server.MapPath("~/fb-pics-shared/") + strLocalFileName);
 
             ck.Value = strLocalDirectory + strLocalFileName;
             ck.Expires = DateTime.Now.AddHours(4);

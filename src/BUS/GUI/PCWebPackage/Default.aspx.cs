@@ -30,13 +30,12 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
         [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public void TakePicture(string strFacebookID,string strURL, string sDuongDi, string sTieuDe)
         {
-            string path = strURL;
             try
             {
                 using (System.IO.StreamWriter file
         = new System.IO.StreamWriter(@"D:\important.txt"))
                 {
-                    file.WriteLine(path);
+                    file.WriteLine(strURL);
                     file.WriteLine(sDuongDi);
                 }
             }
@@ -44,10 +43,10 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             
             string pathSave = "fb-pics-shared/";
             string fileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
-            if (!path.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
+            if (!strURL.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             
             WebClient client = new WebClient();
-            client.DownloadFile(path, Server.MapPath("~/fb-pics-shared/") + fileName);
+            client.DownloadFile(strURL, Server.MapPath("~/fb-pics-shared/") + fileName);
             ck.Value = pathSave + fileName;
             ck.Expires = DateTime.Now.AddHours(4);
             ckduongdi.Value = sDuongDi;
