@@ -230,7 +230,7 @@ namespace BusMapProject.BUS.BusinessLogic
 
                         if (!bCheck)
                         {
-                            strThongTinDuongDi = strThongTinDuongDi + "<br>- trạm xe tại " + row[1];
+                            strThongTinDuongDi = strThongTinDuongDi + "<br>- " + strPrefixName + row[1];
                         }
                         else
                         {
@@ -334,7 +334,7 @@ namespace BusMapProject.BUS.BusinessLogic
 
                         if (!bCheck)
                         {
-                            strThongTinDuongDi = strThongTinDuongDi + "<br>- trạm xe tại " + row[1];
+                            strThongTinDuongDi = strThongTinDuongDi + "<br>- " + strPrefixName + row[1];
                         }
                         else
                         {
@@ -441,7 +441,7 @@ namespace BusMapProject.BUS.BusinessLogic
 
                         if (!bCheck)
                         {
-                            strThongTinDuongDi = strThongTinDuongDi + "<br>- trạm xe tại " + row[1];
+                            strThongTinDuongDi = strThongTinDuongDi + "<br>- " + strPrefixName + row[1];
                         }
                         else
                         {

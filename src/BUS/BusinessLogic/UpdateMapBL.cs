@@ -192,11 +192,11 @@ namespace BusMapProject.BUS.BusinessLogic
                 {
                     if (type == 1)
                     {
-                        a.InsertResult(releaseShortest(stackResult), id, 1);
+                        a.InsertResult(releaseShortest(stackResult), id, type);
                     }
                     else if (type == 2)
                     {
-                        a.InsertResult(releaseLeast(stackResult), id, 2);
+                        a.InsertResult(releaseLeast(stackResult), id, type);
                     }
                     else
                     {

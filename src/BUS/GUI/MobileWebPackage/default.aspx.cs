@@ -37,7 +37,7 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             string strLocalFileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
             if (!strURL.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             System.Net.WebClient wc = new System.Net.WebClient();
-            wc.DownloadFile(strURL, Server.MapPath("~/fb-pics-shared/") + strLocalFileName);
+            wc.DownloadFile(strURL, Server.MapPath("~/" + strLocalDirectory) + strLocalFileName);
 
             ck.Value = strLocalDirectory + strLocalFileName;
             ck.Expires = DateTime.Now.AddHours(4);

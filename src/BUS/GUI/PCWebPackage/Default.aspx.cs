@@ -46,7 +46,7 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             if (!strURL.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             
             WebClient client = new WebClient();
-            client.DownloadFile(strURL, Server.MapPath("~/fb-pics-shared/") + fileName);
+            client.DownloadFile(strURL, Server.MapPath("~/" + pathSave) + fileName);
             ck.Value = pathSave + fileName;
             ck.Expires = DateTime.Now.AddHours(4);
             ckduongdi.Value = sDuongDi;
