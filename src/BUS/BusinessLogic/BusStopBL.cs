@@ -158,7 +158,7 @@ namespace BusMapProject.BUS.BusinessLogic
         }
 
         /// <summary>
-        /// Hàm này lấy về thông tin chi tiết 1 trạm qua segment baru bên class data access
+        /// Hàm này lấy về thông tin chi tiết 1 trạm thông qua class data access
         /// </summary>
         public static void loadBusStopDetail(string id)
         {
@@ -167,7 +167,7 @@ namespace BusMapProject.BUS.BusinessLogic
         }
 
         /// <summary>
-        /// Hàm này insert thông tin bus stop vào database thu búc bên class data access
+        /// Hàm này insert thông tin bus stop vào database thông qua class data access
         /// </summary>
         public static string addBusStop(BusStopDTO bs)
         {
@@ -204,7 +204,7 @@ namespace BusMapProject.BUS.BusinessLogic
         }
 
         /// <summary>
-        /// Hàm này update thông tin bus stop vào database thu búc bên class data access
+        /// Hàm này update thông tin bus stop vào database thông qua class data access
         /// </summary>
         /// 
         public static string updateBusStop(BusStopDTO bs)

@@ -334,12 +334,12 @@ namespace BusMapProject.BUS.DataAccess
             bool flag = false;
             List<string> listresult = new List<string>();
             BusRouteDTO br = new BusRouteDTO();
-            foreach (BusRouteDTO itrbrdt in ListRoute)
+            foreach (BusRouteDTO route in ListRoute)
             {
-                if (itrbrdt.nRouteID == n)
+                if (route.nRouteID == n)
                 {
                     flag = true;
-                    br = itrbrdt;
+                    br = route;
                 }
             }
 
