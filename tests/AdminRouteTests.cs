@@ -101,6 +101,10 @@ public class AdminRouteTests
 
         AdminView("routedetailed_enable");
         Call(RouteList, "load", int.Parse(id));
+        Assert.Equal("Đã chỉnh sửa tuyến xe thành công", Text(Detail, "EditRoute", [int.Parse(number), .. Fields("Tuyến Thử R"), $":{ab}:{bc}", $":{ca}"]));
+        Assert.Equal(1, Scalar($"select bs_order from bus_route_detail where br_id = {id} and not turn"));
+        Assert.Equal("Đã chỉnh sửa tuyến xe thành công", Text(Detail, "EditRoute", [int.Parse(number), .. Fields("Tuyến Thử R"), "", $":{ca}"]));
+        Assert.Equal(1L, Scalar($"select count(*) from bus_route_detail where br_id = {id}"));
         Assert.Equal("Đã chỉnh sửa tuyến xe thành công", Text(Detail, "EditRoute", [int.Parse(number), .. Fields("Tuyến Thử Sửa"), $":{ab}", ""]));
         Assert.Contains($"<td style=color:#333>Tuyến Thử Sửa</td>", AdminView("routeviewlist"));
         Call(RouteList, "load", int.Parse(id));

@@ -186,7 +186,6 @@ namespace BusMapProject.BUS.BusinessLogic
 
             DataAccessDA dataAccess = new DataAccessDA();
             dataAccess.InsertBusStop(bs);
-            bslist.Clear();
             bslist = loadBusStopList();
             return "Thêm trạm thành công";
         }

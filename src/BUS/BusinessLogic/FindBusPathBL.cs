@@ -132,9 +132,9 @@ namespace BusMapProject.BUS.BusinessLogic
                         {
                             strName = strName.Substring(1, strName.Length - 1);
                         }                       
-                        arrAllBusStopRouteList.Add(strName);
-                        strName = "";
                     }
+                    arrAllBusStopRouteList.Add(strName);
+                    strName = "";
                 }
                 iAllBusStopIndex = arrAllBusStopCoorX.Count;
             }
@@ -194,9 +194,9 @@ namespace BusMapProject.BUS.BusinessLogic
                             {
                                 strName = strName.Substring(1, strName.Length - 1);
                             }                            
-                            arrBusStopByRouteList.Add(strName);
-                            strName = "";
                         }
+                        arrBusStopByRouteList.Add(strName);
+                        strName = "";
                         arrBusStopByRouteCoorX.Add(row[3].ToString());
                         arrBusStopByRouteCoorY.Add(row[4].ToString());
 
@@ -298,9 +298,9 @@ namespace BusMapProject.BUS.BusinessLogic
                             {
                                 strName = strName.Substring(1, strName.Length - 1);
                             }                            
-                            arrBusStopByRouteList.Add(strName);
-                            strName = "";
                         }
+                        arrBusStopByRouteList.Add(strName);
+                        strName = "";
                         arrBusStopByRouteCoorX.Add(row[3].ToString());
                         arrBusStopByRouteCoorY.Add(row[4].ToString());
 
@@ -405,9 +405,9 @@ namespace BusMapProject.BUS.BusinessLogic
                             {
                                 strName = strName.Substring(1, strName.Length - 1);
                             }
-                            arrBusStopByRouteList.Add(strName);
-                            strName = "";
                         }
+                        arrBusStopByRouteList.Add(strName);
+                        strName = "";
                         arrBusStopByRouteCoorX.Add(row[3].ToString());
                         arrBusStopByRouteCoorY.Add(row[4].ToString());
 
@@ -505,9 +505,9 @@ namespace BusMapProject.BUS.BusinessLogic
                     {
                         strName = strName.Substring(1, strName.Length - 1);
                     }                   
-                    arrBusStopByRouteList.Add(strName);
-                    strName = "";
                 }
+                arrBusStopByRouteList.Add(strName);
+                strName = "";
                 arrBusStopByRouteName.Add("<b>" + row[0].ToString() + "</b><br>" + row[1].ToString());
                 arrBusStopByRouteCoorX.Add(row[2].ToString());
                 arrBusStopByRouteCoorY.Add(row[3].ToString());

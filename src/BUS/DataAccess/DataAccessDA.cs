@@ -203,6 +203,7 @@ namespace BusMapProject.BUS.DataAccess
             }
             catch
             {
+                conn.Close();
                 return null;
             }
         }
@@ -527,7 +528,7 @@ namespace BusMapProject.BUS.DataAccess
         public void UpdateDetailRoute(BusRouteDTO br)
         {
             int order = 1;
-            if (br.line.Count != 0)
+            if (br.line.Count != 0 || br.line_t2.Count != 0)
             {
                 command = new SqlCommand("SP_DELETEROUTEDETAIL", conn);
                 command.CommandType = CommandType.StoredProcedure;
@@ -552,6 +553,7 @@ namespace BusMapProject.BUS.DataAccess
                     }
                 }
             }
+            order = 1;
             if (br.line_t2.Count != 0)
             {
                 if (br.line_t2.Count > 0)
