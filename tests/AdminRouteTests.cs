@@ -91,6 +91,7 @@ public class AdminRouteTests
         Assert.Contains("11.715", List(Detail, "LoadX", 1));
         Assert.Contains("107.21", List(Detail, "LoadY", 2));
         Assert.StartsWith("11.7,107.2", Text(Detail, "LoadMap"));
+        Assert.Equal(List(Detail, "LoadX", 1).Zip(List(Detail, "LoadY", 1), (x, y) => x + "," + y), Text(Detail, "LoadMap").Split(':'));
 
         Call(RouteList, "UpdateBusRouteStatus", int.Parse(id), 0);
         Assert.Matches($@"<td style=color:#333>Tuyến Thử R</td>\n<td>.*Khóa ", AdminView("routeviewlist"));

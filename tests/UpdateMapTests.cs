@@ -48,7 +48,10 @@ public class UpdateMapTests
         var pairs = Pairs();
         Assert.Equal(pairs.IndexOf(("S22", "S23")) + 1, pairs.IndexOf(("S23", "S22")));
         foreach (var pair in pairs)
+        {
+            if (pair == ("S23", "S22")) AsAnotherVisitor(() => AdminView("updatebusmap")); // another admin's list is their own
             Call(Admin, "GetDistanceAndTimeTravel", pair == ("S23", "S22") ? "390" : "2000", pair == ("S23", "S22") ? "281" : "900");
+        }
         Assert.Equal(0, Walks("S22", "S23"));
         Assert.Equal(1, Walks("S23", "S22"));
     }

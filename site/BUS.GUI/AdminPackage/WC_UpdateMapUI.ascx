@@ -1,5 +1,6 @@
 <%@ Control Language="C#" Inherits="BusMapProject.BUS.GUI.AdminPackage.WC_UpdateMapUI" %>
 <h2>Cập nhật bản đồ</h2>
+<div id="ummessage"><%= HttpUtility.HtmlEncode(strMessageLog) %></div>
 <h3>Các cặp trạm gần nhau chưa cùng tuyến</h3>
 <div id="umpairs"></div>
 <button type="button" id="umwalk" onclick="umWalk()">Tạo đường đi bộ</button> <span id="umwalkresult"></span><br />

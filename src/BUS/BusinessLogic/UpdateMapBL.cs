@@ -12,14 +12,14 @@ namespace BusMapProject.BUS.BusinessLogic
     {
 
         const String Radius = "0.005";
-        public static ArrayList arrVirtualRoute_BSBegin = new ArrayList();
-        public static ArrayList arrVirtualRoute_BSEnd = new ArrayList();
-        public static ArrayList arrVirtualRoute_BSBegin_CoorX = new ArrayList();
-        public static ArrayList arrVirtualRoute_BSBegin_CoorY = new ArrayList();
-        public static ArrayList arrVirtualRoute_BSEnd_CoorX = new ArrayList();
-        public static ArrayList arrVirtualRoute_BSEnd_CoorY = new ArrayList();
+        public static ArrayList arrVirtualRoute_BSBegin { get { return VisitorState.Get("UpdateMapBL.arrVirtualRoute_BSBegin", new ArrayList()); } }
+        public static ArrayList arrVirtualRoute_BSEnd { get { return VisitorState.Get("UpdateMapBL.arrVirtualRoute_BSEnd", new ArrayList()); } }
+        public static ArrayList arrVirtualRoute_BSBegin_CoorX { get { return VisitorState.Get("UpdateMapBL.arrVirtualRoute_BSBegin_CoorX", new ArrayList()); } }
+        public static ArrayList arrVirtualRoute_BSBegin_CoorY { get { return VisitorState.Get("UpdateMapBL.arrVirtualRoute_BSBegin_CoorY", new ArrayList()); } }
+        public static ArrayList arrVirtualRoute_BSEnd_CoorX { get { return VisitorState.Get("UpdateMapBL.arrVirtualRoute_BSEnd_CoorX", new ArrayList()); } }
+        public static ArrayList arrVirtualRoute_BSEnd_CoorY { get { return VisitorState.Get("UpdateMapBL.arrVirtualRoute_BSEnd_CoorY", new ArrayList()); } }
 
-        public static int iCount = 0;//Use for create walking by first and last bus stop list
+        public static int iCount { get { return VisitorState.Get("UpdateMapBL.iCount", 0); } set { VisitorState.Set("UpdateMapBL.iCount", value); } } //Use for create walking by first and last bus stop list
 
         public static DataTable ViewBusStopInBoundaryBL(ref string strMessageLog, UpdateMapDTO umBusStopRadius)
         {

@@ -32,38 +32,38 @@ namespace BusMapProject.BUS.GUI.AdminPackage
         {
             return;
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public Array LoadVirtualRoute_BSBegin()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static Array LoadVirtualRoute_BSEnd()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSEnd.ToArray();
         }
 
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static Array LoadVirtualRoute_BSEnd_CoorX()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSEnd_CoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static Array LoadVirtualRoute_BSEnd_CoorY()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSEnd_CoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static Array LoadVirtualRoute_BSBegin_CoorX()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin_CoorX.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static Array LoadVirtualRoute_BSBegin_CoorY()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin_CoorY.ToArray();
         }
-        [Ajax.AjaxMethod()]
+        [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
         public static Int32 LoadVirtualRoute_Index()
         {
             return BusMapProject.BUS.BusinessLogic.UpdateMapBL.arrVirtualRoute_BSBegin.Count;

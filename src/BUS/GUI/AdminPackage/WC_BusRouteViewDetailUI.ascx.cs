@@ -80,7 +80,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             String[] tach = s.Split(':');
             for (int i = 1; i < tach.Length; i++)
             {
-                result = result + tach[i];
+                result = result + (i > 1 ? ":" : "") + tach[i];
             }
             return result;
         }

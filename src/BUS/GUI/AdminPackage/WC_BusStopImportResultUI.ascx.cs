@@ -14,7 +14,7 @@ namespace BusMapProject.BUS.GUI.AdminPackage
     {
 
         private DataTable dt = new DataTable();
-        public static  bool bImportSuccessful;
+        public static bool bImportSuccessful { get { return VisitorState.Get("WC_BusStopImportResultUI.bImportSuccessful", false); } set { VisitorState.Set("WC_BusStopImportResultUI.bImportSuccessful", value); } }
         private void ExportToGrid(string path)
         {
             OleDbConnection ExcelConn = new OleDbConnection("provider=Microsoft.Jet.OLEDB.4.0; Data Source='" + path + "';Extended Properties=Excel 8.0;");
@@ -39,9 +39,9 @@ namespace BusMapProject.BUS.GUI.AdminPackage
                 }
                 catch (Exception) { } // the note is no part of the import: a missing drive or no right to write there must not stop it
             }
-            if (ds.Tables.Count > 0)
+            if (ds.Tables.Count > 0 || s != "")
             {
-                dt = ds.Tables[0];
+                if (ds.Tables.Count > 0) dt = ds.Tables[0];
                 ExcelConn.Close();
                 if (dt.Rows.Count > 0)
                 {

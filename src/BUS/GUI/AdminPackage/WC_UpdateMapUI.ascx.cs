@@ -10,16 +10,10 @@ namespace BusMapProject.BUS.GUI.AdminPackage
 {
     public class WC_UpdateMapUI : System.Web.UI.UserControl
     {
-       
+        protected string strMessageLog = ""; // shown on the view
         protected void Page_Load(object sender, EventArgs e)
         {
-            string strMessageLog = "";
             FindBusPathBL.LoadAllBusStopBL(ref strMessageLog);
-
-            if (strMessageLog != "")
-            {
-                return;
-            }
 
             UpdateMapBL.arrVirtualRoute_BSBegin.Clear();
             UpdateMapBL.arrVirtualRoute_BSBegin_CoorX.Clear();
@@ -29,6 +23,11 @@ namespace BusMapProject.BUS.GUI.AdminPackage
             UpdateMapBL.arrVirtualRoute_BSEnd_CoorY.Clear();
 
             UpdateMapBL.iCount = 0;
+
+            if (strMessageLog != "")
+            {
+                return;
+            }
 
             DataTable dtShortestPath = FindBusPathBL.loadBusStopListBL();
             foreach (DataRow dr in dtShortestPath.Rows)
