@@ -36,8 +36,10 @@ namespace BusMapProject.BUS.GUI.MobileWebPackage
             string strLocalDirectory = "fb-pics-shared/";
             string strLocalFileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
             if (!strURL.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
-            System.Net.WebClient wc = new System.Net.WebClient();
-            wc.DownloadFile(strURL, Server.MapPath("~/" + strLocalDirectory) + strLocalFileName);
+            using (System.Net.WebClient wc = new System.Net.WebClient())
+            {
+                wc.DownloadFile(strURL, Server.MapPath("~/" + strLocalDirectory) + strLocalFileName);
+            }
 
             ck.Value = strLocalDirectory + strLocalFileName;
             ck.Expires = DateTime.Now.AddHours(4);

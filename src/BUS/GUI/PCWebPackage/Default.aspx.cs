@@ -45,8 +45,10 @@ namespace BusMapProject.BUS.GUI.PCWebPackage
             string fileName = System.IO.Path.GetFileName(strFacebookID + DateTime.Now.ToBinary() + ".png");
             if (!strURL.StartsWith(config.MapPictureUrl)) throw new ArgumentException("Không phải ảnh bản đồ", "strURL");
             
-            WebClient client = new WebClient();
-            client.DownloadFile(strURL, Server.MapPath("~/" + pathSave) + fileName);
+            using (WebClient client = new WebClient())
+            {
+                client.DownloadFile(strURL, Server.MapPath("~/" + pathSave) + fileName);
+            }
             ck.Value = pathSave + fileName;
             ck.Expires = DateTime.Now.AddHours(4);
             ckduongdi.Value = sDuongDi;
